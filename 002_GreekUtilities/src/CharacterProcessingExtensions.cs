@@ -173,6 +173,7 @@ namespace GreekUtilities
         None,
         Greek,
         Latin,
-        Other
+        Other,
+        Betacode
     }
 }
