@@ -589,9 +589,10 @@ namespace AmanuensisCore
         /// <summary>
         /// For each reference that matches DumpRefLinksMask, logs the resolved target and the
         /// nearest title, or &lt;null&gt; when it cannot be resolved. Resolved, unresolved and
-        /// total counts follow at the end.
+        /// total counts follow at the end. With the Context tab's Lines, each resolved reference is
+        /// followed by the forms of its lemma found in the referenced paragraph.
         /// </summary>
-        public static void References(TheProperties theProperties, List<Paragraph> book)
+        public static void References(TheProperties theProperties, List<Paragraph> book, IList<string>? Lines)
         {
             string logFile = GetLogFile("Amanuensis_reflinks", "log");
 
@@ -680,6 +681,10 @@ namespace AmanuensisCore
                             {
                                 string titleFound = AmanuensisParser.GetNearestTitleInRomtext(txt);
                                 logStream.WriteLine($"  {key} => {txt} => {titleFound}");
+                                if (Lines != null)
+                                {
+                                    logStream.WriteLine($"     forms: {string.Join(", ", GetFoundForms(Lines, key, txt, lemmaName, out int titleLine))} (line {titleLine})");
+                                }
                                 nresolved++;
                             }
                         }
@@ -699,8 +704,9 @@ namespace AmanuensisCore
             System.Diagnostics.Trace.WriteLine("Total HS references count: " + ntot.ToString());
         }
 
-        public static void References(TheProperties theProperties, List<Paragraph> book, IList<string> Lines)
+        public static void References(TheProperties theProperties, List<Paragraph> book)
         {
+            References(theProperties, book, null);
         }
 
         /// <summary>

@@ -1374,7 +1374,7 @@ namespace AmanuensisCore
                                 // The basic attribute may list several forms separated by commas;
                                 // each is normalized and mapped to the lemma text, and a later
                                 // lemma with the same form overwrites an earlier one.
-                                string[] basicLemmas1 = xmlTag.Param1Value.Split(',', StringSplitOptions.TrimEntries);
+                                string[] basicLemmas1 = xmlTag.Param1Value.Split(',').Select(s => s.Trim()).ToArray();
                                 if (basicLemmas1.Length > 0)
                                 {
                                     foreach (string basiclemma in basicLemmas1)
@@ -1387,7 +1387,7 @@ namespace AmanuensisCore
                             }
                             else if (xmlTag.Param2Name == "basic")
                             {
-                                string[] basicLemmas2 = xmlTag.Param2Value.Split(',', StringSplitOptions.TrimEntries);
+                                string[] basicLemmas2 = xmlTag.Param2Value.Split(',').Select(s => s.Trim()).ToArray();
                                 if (basicLemmas2.Length > 0)
                                 {
                                     foreach (string basiclemma in basicLemmas2)

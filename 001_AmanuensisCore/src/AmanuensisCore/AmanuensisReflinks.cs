@@ -385,13 +385,13 @@ namespace AmanuensisCore
         {
             var result = new List<string>();
 
-            result.AddRange(xmlRefRegexp.Matches(line).Select(match => match.Groups[1].Value.Trim()));
+            result.AddRange(xmlRefRegexp.Matches(line).Cast<Match>().Select(match => match.Groups[1].Value.Trim()));
             return result;
         }
 
         public static void GetReflinksForLine(ref List<string> reflinks, string line)
         {
-            reflinks.AddRange(xmlRefRegexp.Matches(line).Select(match => match.Groups[1].Value.Trim()));
+            reflinks.AddRange(xmlRefRegexp.Matches(line).Cast<Match>().Select(match => match.Groups[1].Value.Trim()));
         }
 
         /// <summary>

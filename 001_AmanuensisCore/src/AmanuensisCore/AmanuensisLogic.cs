@@ -1,0 +1,347 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Text;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using GreekUtilities;
+
+namespace AmanuensisCore
+{
+    /// <summary>
+    /// The kind of corpus the program is built for; it only names the tables below.
+    /// </summary>
+    public enum AmanuensisType
+    {
+        RomanLaw
+    }
+
+    /// <summary>
+    /// The program logic behind the form: the Romtext corpus and the Heumann-Seckel dictionary as
+    /// paragraph books, their loading, the search histories and the tables the parser reads.
+    /// </summary>
+    public class AmanuensisLogic
+    {
+        // Titles and texts of the About tab and the status bar
+        public static readonly string ToolstripS1 = "Amanuensis V1.0";
+        public static readonly string copyrightDate = "© 2024";
+        public static readonly string Copyright = "(C) 2024 Anton Berger && Paul Keller";
+        public static readonly string GriechischeBuchstaben = "Greek";
+        public static readonly string ErcText1 = "Amanuensis is brought to you by:";
+        public static readonly string ErcText2 = "Texts: Digest, Codex, Institutes and Novels of Justinian, Codex Theodosianus, Gaius, ACO.";
+        public static readonly string ErcText3 = "Dictionary: Heumann-Seckel, Handlexikon zu den Quellen des römischen Rechts.";
+        public static readonly string Wellavo = "Anton Berger";
+        public static readonly string Peter = "Paul Keller";
+        public static readonly string Ester = "Lena";
+        public static readonly string Evdetix = "Marc";
+        // No real addresses are known: placeholders under the reserved example domain.
+        public static readonly string WebWellavo = "https://www.example.org/anton-berger";
+        public static readonly string WebPeter = "https://www.example.org/paul-keller";
+        public static readonly string WebEster = "https://www.example.org/lena";
+        public static readonly string WebEvdetix = "https://www.example.org/marc";
+        public static readonly string WebPeterHilfe = "https://www.example.org/amanuensis";
+        public static readonly string WebMelsatix = "https://www.example.org/melsatix";
+        public static readonly string WebMelsatixHilfe = "https://www.example.org/amanuensis/help";
+        public static readonly string HelpFile = "Amanuensis-Help.html";
+
+        /// <summary>
+        /// Dates of the installed databases romtext.txt and HS.txt, which carry no date in their
+        /// names; a downloaded file is named like romtext-2024-3-7.txt.
+        /// </summary>
+        public static readonly DateTime romtextDefaultDate = new DateTime(2024, 1, 1);
+        public static readonly DateTime HSDefaultDate = new DateTime(2024, 1, 1);
+
+        /// <summary>
+        /// Marks breaks in the source text; searches treat it like a blank.
+        /// </summary>
+        public static readonly string IgnoreChar = "|";
+
+        /// <summary>
+        /// Header prefix of a Romtext paragraph and the prefix shown instead.
+        /// </summary>
+        public static readonly Dictionary<string, string> ParagraphSubstitutes = new Dictionary<string, string>
+        {
+            { "$D. ", "D. " },
+            { "$C. ", "C. " },
+            { "$I. ", "I. " },
+            { "$Gai. ", "Gai. " },
+            { "$CTh. ", "CTh. " },
+            { "$Nov.Iust.", "Nov.Iust." },
+            { "$ACO ", "ACO " },
+            { "$Comm. ", "Comm. " }
+        };
+
+        /// <summary>
+        /// Header of the Acta Conciliorum Oecumenicorum, whose numbers are rewritten.
+        /// </summary>
+        public static readonly string AcoIdentifier = "$ACO ";
+
+        /// <summary>
+        /// Headers of paragraphs whose text after the last "&lt;" (the Greek original) starts a
+        /// line of its own.
+        /// </summary>
+        public static readonly Dictionary<string, string> ParagraphIncludeNewline = new Dictionary<string, string>
+        {
+            { "$Nov.Iust.", "Latin translation and Greek original" }
+        };
+
+        /// <summary>
+        /// Header of a commentary, which keeps one line per source line.
+        /// </summary>
+        public static readonly string externalTextHeaderStart = "$Comm. ";
+
+        /// <summary>
+        /// Word beginnings whose consonants assimilate, and the expression that matches both
+        /// spellings.
+        /// </summary>
+        public static readonly Dictionary<string, string> Assimilations = new Dictionary<string, string>
+        {
+            { "adc", "a[dc]c" },
+            { "acc", "a[dc]c" },
+            { "adp", "a[dp]p" },
+            { "app", "a[dp]p" },
+            { "inm", "i[nm]m" },
+            { "imm", "i[nm]m" },
+            { "conl", "co[nl]l" },
+            { "coll", "co[nl]l" }
+        };
+
+        /// <summary>
+        /// Vowels and the expression that also matches them with a macron or an accent.
+        /// </summary>
+        public static readonly Dictionary<string, string> Accentuations = new Dictionary<string, string>
+        {
+            { "a", "[aāá]" },
+            { "e", "[eēé]" },
+            { "i", "[iīí]" },
+            { "o", "[oōó]" },
+            { "u", "[uūú]" }
+        };
+
+        public static string LatinTextFile { get; set; } = string.Empty;
+        public static string HSTextFile { get; set; } = string.Empty;
+        public static string ResourcesDir { get; private set; } = string.Empty;
+
+        /// <summary>
+        /// The folder updates are downloaded into; it is created when missing.
+        /// </summary>
+        public static string AmanuensisPath
+        {
+            get
+            {
+                string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "AmanuensisData");
+                Directory.CreateDirectory(path);
+                return path;
+            }
+        }
+
+        private readonly TheProperties properties;
+        private readonly string startupPath;
+        private readonly string textFile;
+        private readonly string hsFile;
+
+        public ParagraphBook romtextBook;
+        public ParagraphBook HSBook;
+        public History MyHistory { get; } = new History(50);
+        public History MyHSHistory { get; } = new History(50);
+        public History MyNavHistory { get; } = new History(50);
+        public CharacterProcessing charProcessing = new CharacterProcessing(false, false);
+        public RegexOptions regExOptions = RegexOptions.IgnoreCase | RegexOptions.CultureInvariant;
+        public PrivateFontCollection myFonts;
+        public FontFamily myOwnFontFamily;
+
+        /// <summary>
+        /// Language code and display name of each language whose Strings.po ships, and English.
+        /// </summary>
+        public Dictionary<string, string> suppLang = new Dictionary<string, string> { { "en", "English" } };
+
+        /// <summary>
+        /// traceFile is the trace log's path without its "_01.txt" ending; textFile and hsFile are
+        /// the installed databases in startupPath, an empty hsFile meaning HS.txt.
+        /// </summary>
+        public AmanuensisLogic(TheProperties properties, string traceFile, string startupPath, string textFile, string hsFile, AmanuensisType type)
+        {
+            this.properties = properties;
+            this.startupPath = startupPath;
+            this.textFile = textFile;
+            this.hsFile = string.IsNullOrEmpty(hsFile) ? "HS.txt" : hsFile;
+            if (properties.TraceOn)
+            {
+                string traceLog = traceFile + "_01.txt";
+                Directory.CreateDirectory(Path.GetDirectoryName(traceLog));
+                Trace.Listeners.Add(new TextWriterTraceListener(traceLog));
+                Trace.AutoFlush = true;
+            }
+            Trace.WriteLine(DateTime.Now.ToString() + " : Amanuensis logic for " + type.ToString());
+
+            ResourcesDir = Path.Combine(startupPath, "Languages");
+            if (Directory.Exists(ResourcesDir))
+            {
+                foreach (string dir in Directory.GetDirectories(ResourcesDir).OrderBy(d => d))
+                {
+                    string code = Path.GetFileName(dir);
+                    if (File.Exists(Path.Combine(dir, "Strings.po")))
+                    {
+                        suppLang[code] = CultureInfo.GetCultureInfo(code).NativeName;
+                    }
+                }
+            }
+            romtextBook = new ParagraphBook("Romtext", properties.AllLowerCase);
+            HSBook = new ParagraphBook("Heumann-Seckel", properties.AllLowerCase);
+        }
+
+        /// <summary>
+        /// Writes one HS paragraph as one line, so that HS line i is paragraph i.
+        /// </summary>
+        public static void OutputHSParagraph(StringBuilder sb, Paragraph par)
+        {
+            sb.AppendLine(par.Body);
+        }
+
+        /// <summary>
+        /// The newest file named prefix-year-month-day.txt that an update put into
+        /// AmanuensisPath, or else the installed file.
+        /// </summary>
+        private string GetDatabaseFile(string prefix, string installedFile)
+        {
+            string newest = Path.Combine(startupPath, installedFile);
+            DateTime newestDate = DateTime.MinValue;
+            foreach (string file in Directory.GetFiles(AmanuensisPath, prefix + "-*.txt"))
+            {
+                Match m = Regex.Match(Path.GetFileName(file), "^" + prefix + @"-([0-9]+-[0-9]+-[0-9]+)\.txt$");
+                if (m.Success && DateTime.TryParseExact(m.Groups[1].Value, "yyyy-M-d", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date) && date > newestDate)
+                {
+                    newestDate = date;
+                    newest = file;
+                }
+            }
+            return newest;
+        }
+
+        private static string[] ReadLines(string file)
+        {
+            try
+            {
+                return File.ReadAllLines(file, Encoding.UTF8);
+            }
+            catch (Exception ex)
+            {
+                Trace.WriteLine("Can't read " + file + ": " + ex.Message);
+                return null;
+            }
+        }
+
+        public bool VerifyDatabase()
+        {
+            return ReadLines(GetDatabaseFile("romtext", textFile)) != null;
+        }
+
+        /// <summary>
+        /// Reads the Romtext: a paragraph is a header line starting with "$" and the lines up to
+        /// the next header. Fills romtextBook, its positions in the Context tab and the title
+        /// tables that HS references are resolved with.
+        /// </summary>
+        public bool LoadLatinTextTxtFile()
+        {
+            LatinTextFile = GetDatabaseFile("romtext", textFile);
+            string[] lines = ReadLines(LatinTextFile);
+            if (lines == null)
+            {
+                return false;
+            }
+            List<int> headers = Enumerable.Range(0, lines.Length).Where(i => lines[i].StartsWith("$")).ToList();
+            ParagraphBook book = new ParagraphBook("Romtext", properties.AllLowerCase);
+            book.Book.AddRange(new Paragraph[headers.Count]);
+            Action<int> addParagraph = i => book.AddParagraphWithIndex(lines, i, headers[i], i + 1 < headers.Count ? headers[i + 1] : lines.Length, charProcessing);
+            if (properties.SupportMultiCore)
+            {
+                Parallel.For(0, headers.Count, addParagraph);
+            }
+            else
+            {
+                for (int i = 0; i < headers.Count; i++)
+                {
+                    addParagraph(i);
+                }
+            }
+            book.SetParagraphPositions();
+            romtextBook = book;
+
+            AmanuensisParser.RomtextLineTitleDic.Clear();
+            foreach (Paragraph p in book.Book)
+            {
+                string title = p.Header.Trim();
+                if (!AmanuensisParser.RomtextLineTitleDic.ContainsKey(title))
+                {
+                    AmanuensisParser.RomtextLineTitleDic[title] = p.BookPosition;
+                }
+            }
+            AmanuensisParser.RomtextTitleKeysList = AmanuensisParser.RomtextLineTitleDic.Keys.ToList();
+            AmanuensisParser.RomtextTitleKeysList.Sort();
+            Trace.WriteLine(DateTime.Now.ToString() + " : " + book.Book.Count.ToString() + " paragraphs read from " + LatinTextFile);
+            return true;
+        }
+
+        /// <summary>
+        /// Reads the HS dictionary, one paragraph per line, parsed or, with UseCachedHS, taken
+        /// from the parse cache when there is one; then runs the dumps that are switched on.
+        /// </summary>
+        public bool LoadHSTextTxtFile()
+        {
+            HSTextFile = GetDatabaseFile("HS", hsFile);
+            string[] lines = ReadLines(HSTextFile);
+            if (lines == null)
+            {
+                return false;
+            }
+            HSBook = new ParagraphBook("Heumann-Seckel", properties.AllLowerCase);
+            if (properties.UseCachedHS && File.Exists(AmanuensisParser.GetCacheDirectory() + "\\HSContent.json"))
+            {
+                string[] content = AmanuensisParser.DeserializeData().Split('\n');
+                for (int i = 0; i < content.Length; i++)
+                {
+                    HSBook.Book.Add(new Paragraph(content[i], i));
+                }
+            }
+            else
+            {
+                AmanuensisParser.Init();
+                for (int i = 0; i < lines.Length; i++)
+                {
+                    HSBook.Book.Add(new Paragraph(i, lines[i]));
+                }
+                if (properties.UseCachedHS)
+                {
+                    AmanuensisParser.SerializeData(string.Join("\n", HSBook.Book.Select(p => p.Body)));
+                }
+            }
+
+            if (properties.TraceOn)
+            {
+                AmanuensisDump.PreBadFormatting(lines);
+            }
+            AmanuensisDump.Sublemmas(properties, lines);
+            AmanuensisDump.LevelHierarchy(properties, HSBook.Book);
+            if (properties.DumpForwarderLinks)
+            {
+                AmanuensisDump.ForwarderLinks(properties, HSBook.Book);
+            }
+            if (properties.DumpSdwForwarderLinks)
+            {
+                AmanuensisDump.SdwForwarderLinks(properties, HSBook.Book);
+            }
+            if (!string.IsNullOrEmpty(properties.DumpRefLinksMask))
+            {
+                AmanuensisDump.BadReferences(properties, HSBook.Book);
+                AmanuensisDump.References(properties, HSBook.Book);
+            }
+            Trace.WriteLine(DateTime.Now.ToString() + " : " + HSBook.Book.Count.ToString() + " lines read from " + HSTextFile);
+            return true;
+        }
+    }
+}

@@ -1,0 +1,81 @@
+using AmanuensisCore;
+
+namespace Amanuensis.Tests
+{
+    public class LogicLoadTests
+    {
+        [Fact]
+        public void LoadersReadTheShippedDatabases()
+        {
+            AmanuensisLogic logic = TestProperties.LoadedLogic();
+
+            List<Paragraph> romtext = logic.romtextBook.Book;
+            Assert.Equal(23, romtext.Count);
+            Assert.Equal("D. 1, 1, 1, 0 Ulp. 1 inst.", romtext[0].Header.Trim());
+            Assert.Equal(30, romtext[0].AuthorIndex);
+            // Each paragraph is its lines and one empty line in the Context tab.
+            for (int i = 1; i < romtext.Count; i++)
+            {
+                Assert.Equal(romtext[i - 1].BookPosition + romtext[i - 1].LineCount + 1, romtext[i].BookPosition);
+            }
+            Paragraph commentary = romtext[22];
+            Assert.Equal("Comm. De actionibus", commentary.Header.Trim());
+            Assert.Equal(4, commentary.LineCount);
+            Assert.Equal("ACO 1.1, 2, lines 12-14", romtext[21].Header.Trim());
+            Paragraph novel = romtext[20];
+            Assert.True(novel.IsGreek);
+            Assert.Equal(3, novel.LineCount);
+            Assert.Equal(romtext[13].BookPosition, AmanuensisParser.RomtextLineTitleDic["D. 1, 3, 32 Iul. 84 dig."]);
+            Assert.Equal(AmanuensisParser.RomtextTitleKeysList.OrderBy(t => t).ToList(), AmanuensisParser.RomtextTitleKeysList);
+
+            Assert.Equal(20, logic.HSBook.Book.Count);
+            Assert.Equal(1, AmanuensisParser.HSLineLemmaDic["Actio"]);
+            Assert.StartsWith("        a) Klage aus Stipulation D.2.14.7", logic.HSBook.Book[4].Body);
+            Assert.DoesNotContain("Pactio", AmanuensisParser.HSLemmasKeysList);
+        }
+
+        [Fact]
+        public void HSReferenceLeadsToItsRomtextParagraph()
+        {
+            AmanuensisLogic logic = TestProperties.LoadedLogic();
+
+            string target = AmanuensisParser.HSLabelToRefDic["D.1.1.10.1"];
+            Assert.Equal("D. 1, 1, 10, 1", target);
+            Paragraph paragraph = logic.romtextBook.Book.Single(p => p.Header.StartsWith("D. 1, 1, 10, 1 "));
+            Assert.Equal(paragraph.BookPosition, AmanuensisParser.GetNearestLineInRomtext(target));
+            Assert.Equal(logic.romtextBook.Book[2].BookPosition, AmanuensisParser.GetNearestLineInRomtext(AmanuensisParser.HSLabelToRefDic["D.1.1.2"]));
+            Assert.Contains("xyz 12", logic.HSBook.Book[14].Body);
+            Assert.Single(AmanuensisParser.BadReferencesRangesList[14]);
+        }
+
+        [Fact]
+        public void CachedHSGivesTheParsedDictionaryBack()
+        {
+            AmanuensisParser.DeleteCacheDirectory();
+            TestProperties properties = new TestProperties { CachedHS = true };
+            AmanuensisLogic parsed = TestProperties.LoadedLogic(properties);
+            List<string> parsedBodies = parsed.HSBook.Book.Select(p => p.Body).ToList();
+            var parsedLemmas = new Dictionary<string, int>(AmanuensisParser.HSLineLemmaDic);
+            var parsedReferences = AmanuensisParser.ReferencesRangesList[3].ToList();
+
+            AmanuensisLogic cached = TestProperties.LoadedLogic(properties);
+            AmanuensisParser.DeleteCacheDirectory();
+
+            Assert.Equal(parsedBodies, cached.HSBook.Book.Select(p => p.Body).ToList());
+            Assert.Equal(parsedLemmas, AmanuensisParser.HSLineLemmaDic);
+            Assert.Equal(parsedReferences, AmanuensisParser.ReferencesRangesList[3]);
+            Assert.EndsWith("HS.txt", AmanuensisLogic.HSTextFile);
+        }
+
+        [Fact]
+        public void MissingDatabasesAreReported()
+        {
+            string empty = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "amanuensis-empty")).FullName;
+            AmanuensisLogic logic = new AmanuensisLogic(new TestProperties(), "trace", empty, "romtext.txt", "", AmanuensisType.RomanLaw);
+
+            Assert.False(logic.VerifyDatabase());
+            Assert.False(logic.LoadLatinTextTxtFile());
+            Assert.False(logic.LoadHSTextTxtFile());
+        }
+    }
+}
