@@ -45,6 +45,7 @@ namespace Amanuensis.Tests
         public static AmanuensisLogic LoadedLogic(TestProperties properties = null)
         {
             AmanuensisLogic logic = new AmanuensisLogic(properties ?? new TestProperties(), "trace", AppDomain.CurrentDomain.BaseDirectory, "romtext.txt", "", AmanuensisType.RomanLaw);
+            new LangStrings(System.Globalization.CultureInfo.GetCultureInfo("en"), AmanuensisLogic.ResourcesDir, "Strings.po");
             Assert.True(logic.LoadLatinTextTxtFile());
             Assert.True(logic.LoadHSTextTxtFile());
             return logic;

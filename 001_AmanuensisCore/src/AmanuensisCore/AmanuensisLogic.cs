@@ -9,6 +9,7 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using FastColoredTextBoxNS;
 using GreekUtilities;
 
 namespace AmanuensisCore
@@ -147,6 +148,9 @@ namespace AmanuensisCore
 
         public ParagraphBook romtextBook;
         public ParagraphBook HSBook;
+        // First line of each hit in the last search result and in the Digest tab
+        private readonly List<int> resultFirstLines = new List<int>();
+        private readonly List<int> digestFirstLines = new List<int>();
         public History MyHistory { get; } = new History(50);
         public History MyHSHistory { get; } = new History(50);
         public History MyNavHistory { get; } = new History(50);
@@ -342,6 +346,265 @@ namespace AmanuensisCore
             }
             Trace.WriteLine(DateTime.Now.ToString() + " : " + HSBook.Book.Count.ToString() + " lines read from " + HSTextFile);
             return true;
+        }
+
+        /// <summary>
+        /// Searches the book for the user's pattern with the wildcards *, ** and ?. A pattern with
+        /// Greek letters is searched, as simple betacode, in the Greek paragraphs only.
+        /// </summary>
+        public void SearchStandard(ref ParagraphBook book, string searchString, LanguageType language)
+        {
+            if (charProcessing.ContainsGreekChar(searchString))
+            {
+                searchString = charProcessing.ConvertToSimpleBetacode(searchString);
+                language = LanguageType.Greek;
+            }
+            SearchRegularExpression(ref book, AmanuensisParser.WildcardToRegex(searchString, language, book.IsAccentedTextSupported), language);
+        }
+
+        /// <summary>
+        /// Fills the book's search lists anew: the paragraphs that match, those of the Digest in
+        /// the chronological order of their authors, the words found, and the search itself, from
+        /// which the highlights are taken. At most maxSearchResults paragraphs are kept.
+        /// </summary>
+        public void SearchRegularExpression(ref ParagraphBook book, string regex, LanguageType language)
+        {
+            book.searchIndices.Clear();
+            book.searchIndicesDigest.Clear();
+            book.searchResults.Clear();
+            book.lastSearchPlus.Clear();
+            book.lastSearchPlus.Add(new SearchElement(regex, language));
+            Regex searchRegex = new Regex(regex, regExOptions);
+            for (int i = 0; i < book.Book.Count && book.searchIndices.Count < properties.maxSearchResults; i++)
+            {
+                Paragraph p = book.Book[i];
+                string text = SearchedText(p, language);
+                MatchCollection matches = text == null ? null : searchRegex.Matches(text);
+                if (matches == null || matches.Count == 0)
+                {
+                    continue;
+                }
+                book.searchIndices.Add(i);
+                if (p.AuthorIndex < AmanuensisParser.AuthorMaxIndex)
+                {
+                    book.searchIndicesDigest.Add(i);
+                }
+                foreach (Match match in matches)
+                {
+                    book.searchResults.Add(p.Body.Substring(match.Index, match.Length));
+                }
+            }
+            SortChronologically(book, book.searchIndicesDigest);
+        }
+
+        /// <summary>
+        /// A Greek search runs over the simple betacode of the Greek paragraphs, which has the
+        /// char positions of their text; other searches run over the text.
+        /// </summary>
+        private static string SearchedText(Paragraph p, LanguageType language)
+        {
+            if (language == LanguageType.Greek)
+            {
+                return p.IsGreek ? p.BodySimpleBetacode : null;
+            }
+            return p.Body;
+        }
+
+        private static void SortChronologically(ParagraphBook book, List<int> indices)
+        {
+            List<int> sorted = indices.OrderBy(i => book.Book[i].AuthorIndex).ThenBy(i => i).ToList();
+            indices.Clear();
+            indices.AddRange(sorted);
+        }
+
+        /// <summary>
+        /// The matches of the searches in the paragraph, as places relative to its first line.
+        /// </summary>
+        private List<Tuple<Place, Place>> GetMatchPlaces(Paragraph p, List<SearchElement> searchElements)
+        {
+            List<Tuple<Place, Place>> places = new List<Tuple<Place, Place>>();
+            foreach (SearchElement element in searchElements)
+            {
+                string text = SearchedText(p, element.Language);
+                if (text == null)
+                {
+                    continue;
+                }
+                foreach (Match match in Regex.Matches(text, element.SearchRegEx, regExOptions))
+                {
+                    p.GetLineColumn(match.Index, out int startChar, out int startLine);
+                    p.GetLineColumn(match.Index + match.Length, out int endChar, out int endLine);
+                    places.Add(Tuple.Create(new Place(startChar, startLine), new Place(endChar, endLine)));
+                }
+            }
+            return places;
+        }
+
+        private List<Tuple<Place, Place>> GetMatchPlaces(Paragraph p, List<SearchElement> searchElements, int firstLine)
+        {
+            return GetMatchPlaces(p, searchElements).Select(t => Tuple.Create(new Place(t.Item1.iChar, t.Item1.iLine + firstLine), new Place(t.Item2.iChar, t.Item2.iLine + firstLine))).ToList();
+        }
+
+        /// <summary>
+        /// The result text: a header line and an empty line, then for the Romtext each hit's
+        /// paragraph as in the Context tab, with the first line of each recorded for
+        /// GetChapterFromLine. For the dictionary each hit takes three lines: an empty one, the
+        /// lemma it belongs to, and the hit itself. The matches go into GlobalHighlightRanges.
+        /// </summary>
+        public string OutputIndicesR(ref ParagraphBook book, bool dictionary)
+        {
+            if (!dictionary)
+            {
+                return OutputParagraphs(book, book.searchIndices, book.GlobalHighlightRanges, resultFirstLines, book.lastSearchPlus);
+            }
+            StringBuilder sb = new StringBuilder();
+            AmanuensisParser._SearchTitlesRangesList.Clear();
+            book.GlobalHighlightRanges.Clear();
+            sb.Append(LangStrings.Translate("Hits: {0}", book.searchIndices.Count)).Append("\r\n");
+            for (int k = 0; k < book.searchIndices.Count; k++)
+            {
+                Paragraph p = book.Book[book.searchIndices[k]];
+                sb.Append("\r\n");
+                book.OutputLemmaHeader(sb, k, 3 * k + 2);
+                sb.Append(p.Body).Append("\r\n");
+                book.GlobalHighlightRanges.AddRange(GetMatchPlaces(p, book.lastSearchPlus, 3 * k + 3));
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// The Digest hits of the last search, with their matches highlighted.
+        /// </summary>
+        public string OutputIndicesRDigest(ref ParagraphBook book)
+        {
+            return OutputParagraphs(book, book.searchIndicesDigest, book.GlobalHighlightRangesDigest, digestFirstLines, book.lastSearchPlus);
+        }
+
+        /// <summary>
+        /// The Digest paragraphs FillDigestTab chose, without highlights.
+        /// </summary>
+        public string OutputIndicesRDigest2(ref ParagraphBook book)
+        {
+            return OutputParagraphs(book, book.searchIndicesDigest, book.GlobalHighlightRangesDigest, digestFirstLines, new List<SearchElement>());
+        }
+
+        private string OutputParagraphs(ParagraphBook book, List<int> indices, List<Tuple<Place, Place>> ranges, List<int> firstLines, List<SearchElement> searchElements)
+        {
+            StringBuilder sb = new StringBuilder();
+            ranges.Clear();
+            firstLines.Clear();
+            sb.AppendLine(LangStrings.Translate("Hits: {0}", indices.Count));
+            sb.AppendLine();
+            int line = 2;
+            foreach (int index in indices)
+            {
+                Paragraph p = book.Book[index];
+                firstLines.Add(line);
+                ranges.AddRange(GetMatchPlaces(p, searchElements, line));
+                ParagraphBook.OutputParagraph(sb, p);
+                line += p.LineCount + 1;
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// Chooses every paragraph whose title starts with the prefix, in the chronological order
+        /// of the Digest authors.
+        /// </summary>
+        public void FillDigestTab(ref ParagraphBook book, string prefix)
+        {
+            book.searchIndicesDigest.Clear();
+            for (int i = 0; i < book.Book.Count; i++)
+            {
+                if (book.Book[i].Header.StartsWith(prefix))
+                {
+                    book.searchIndicesDigest.Add(i);
+                }
+            }
+            SortChronologically(book, book.searchIndicesDigest);
+        }
+
+        /// <summary>
+        /// The paragraph index of a line of the search result.
+        /// </summary>
+        public int GetChapterFromLine(int line)
+        {
+            return GetChapter(romtextBook.searchIndices, resultFirstLines, line);
+        }
+
+        /// <summary>
+        /// The paragraph index of a line of the Digest tab.
+        /// </summary>
+        public int GetChapterFromLineDigest(int line)
+        {
+            return GetChapter(romtextBook.searchIndicesDigest, digestFirstLines, line);
+        }
+
+        private static int GetChapter(List<int> indices, List<int> firstLines, int line)
+        {
+            int k = firstLines.BinarySearch(line);
+            if (k < 0)
+            {
+                k = ~k - 1;
+            }
+            return indices[Math.Max(0, Math.Min(k, indices.Count - 1))];
+        }
+
+        /// <summary>
+        /// The first line of the paragraph in the Context tab.
+        /// </summary>
+        public int GetLineFromChapter(int chapter)
+        {
+            return romtextBook.Book[chapter].BookPosition;
+        }
+
+        /// <summary>
+        /// Adds the matches of the given searches, or of the book's last search, in the paragraph,
+        /// as places relative to its first line.
+        /// </summary>
+        public void GetLocalHighlightRange(ref ParagraphBook book, int chapter, List<Tuple<Place, Place>> ranges, List<SearchElement> searchElements)
+        {
+            ranges.AddRange(GetMatchPlaces(book.Book[chapter], searchElements ?? book.lastSearchPlus));
+        }
+
+        /// <summary>
+        /// One line per different word found by the last Romtext search, with its count.
+        /// </summary>
+        public int PrepareSearchResultList()
+        {
+            romtextBook.searchResultsFormatted.Clear();
+            foreach (IGrouping<string, string> word in romtextBook.searchResults.Select(AmanuensisParser.NormalizeWord).GroupBy(w => w).OrderBy(g => g.Key))
+            {
+                romtextBook.searchResultsFormatted.Add($"{word.Key} ({word.Count()})");
+            }
+            return romtextBook.searchResultsFormatted.Count;
+        }
+
+        /// <summary>
+        /// For Greek input, each Latin letter becomes the Greek letter whose simple betacode it is,
+        /// and Greek letters become small ones; other text is returned as it is.
+        /// </summary>
+        public string FilterInputText(string text, LanguageType language)
+        {
+            if (language != LanguageType.Greek)
+            {
+                return text;
+            }
+            StringBuilder sb = new StringBuilder();
+            foreach (char c in text.ToLowerInvariant())
+            {
+                char greek = c;
+                for (char g = 'α'; g <= 'ω'; g++)
+                {
+                    if (g != 'ς' && charProcessing.ConvertToSimpleBetacode(g.ToString()) == c.ToString())
+                    {
+                        greek = g;
+                        break;
+                    }
+                }
+                sb.Append(greek);
+            }
+            return sb.ToString();
         }
     }
 }

@@ -236,10 +236,8 @@ namespace AmanuensisCore {
             string[] m = Body.Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
             for (var i = 0; i < m.Length; i++) {
                 int oldLineStartIndex = lineStartIndex;
-                // The added 2 assumes Environment.NewLine is two characters, as on Windows; with a
-                // one-character newline every column after the first line would be off by one per
-                // line.
-                lineStartIndex += m[i].Length + 2;
+                // Each line is followed by Environment.NewLine, which Body was built with.
+                lineStartIndex += m[i].Length + Environment.NewLine.Length;
                 if (charIndex < lineStartIndex) {
                     line = i;
                     column = charIndex - oldLineStartIndex;
@@ -356,16 +354,6 @@ namespace AmanuensisCore {
                 tPlace = place;
                 return false;
             }
-        }
-    }
-
-    public struct Place {
-        // 99% duplicate of fastColoredTextBoxNS: grrrrrrrr
-        public int iChar;
-        public int iLine;
-        public Place(int iChar, int iLine) {
-            this.iChar = iChar;
-            this.iLine = iLine;
         }
     }
 

@@ -239,7 +239,7 @@ namespace AmanuensisWinPC
                 {
                     fctbBook.bookLocation = new FastColoredTextBoxNS.Bookmark(fctbBook, "jump", hist.HistoryBookmarkLocation);
                     fctbBook.Bookmarks.Add(fctbBook.bookLocation);
-                    ResetHighlightingAtBookmarkLocation(logic.GetChapterFromLine(hist.HistoryBookmarkLocation));
+                    ResetHighlightingAtBookmarkLocation(logic.romtextBook.Book.FindIndex(p => p.BookPosition == hist.HistoryBookmarkLocation));
                 }
                 this.Cursor = Cursors.Default;
             }
@@ -630,7 +630,7 @@ namespace AmanuensisWinPC
             this.Cursor = Cursors.WaitCursor;
             newSearchOut.Clear();
             tabControlRomtext.SelectedIndex = 0;
-            
+            logic.SearchRegularExpression(ref logic.romtextBook, searchString, LanguageType.Latin);
             OutputIndices(ref logic.romtextBook);
             this.Cursor = Cursors.Default;
         }
