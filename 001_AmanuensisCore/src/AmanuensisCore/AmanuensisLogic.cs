@@ -33,9 +33,9 @@ namespace AmanuensisCore
         public static readonly string copyrightDate = "© 2024";
         public static readonly string Copyright = "(C) 2024 Anton Berger && Paul Keller";
         public static readonly string GriechischeBuchstaben = "Greek";
-        public static readonly string ErcText1 = "Amanuensis is brought to you by:";
-        public static readonly string ErcText2 = "Texts: Digest, Codex, Institutes and Novels of Justinian, Codex Theodosianus, Gaius, ACO.";
-        public static readonly string ErcText3 = "Dictionary: Heumann-Seckel, Handlexikon zu den Quellen des römischen Rechts.";
+        public static readonly string ErcText1 = "A reader for Roman-law texts";
+        public static readonly string ErcText2 = "Corpus iuris, Codex Th., ACO";
+        public static readonly string ErcText3 = "and the Heumann-Seckel lexicon";
         public static readonly string Wellavo = "Anton Berger";
         public static readonly string Peter = "Paul Keller";
         public static readonly string Ester = "Lena";
@@ -157,7 +157,17 @@ namespace AmanuensisCore
         public CharacterProcessing charProcessing = new CharacterProcessing(false, false);
         public RegexOptions regExOptions = RegexOptions.IgnoreCase | RegexOptions.CultureInvariant;
         public PrivateFontCollection myFonts;
-        public FontFamily myOwnFontFamily;
+        private FontFamily ownFontFamily;
+
+        /// <summary>
+        /// The font family of the text views. Mono cannot measure a family of a private font
+        /// collection, so there the installed family of that name is kept instead.
+        /// </summary>
+        public FontFamily myOwnFontFamily
+        {
+            get => ownFontFamily;
+            set => ownFontFamily = Type.GetType("Mono.Runtime") == null ? value : new FontFamily(value.Name);
+        }
 
         /// <summary>
         /// Language code and display name of each language whose Strings.po ships, and English.

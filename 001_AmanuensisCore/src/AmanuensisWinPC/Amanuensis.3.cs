@@ -542,6 +542,11 @@ namespace AmanuensisWinPC
             Process.Start(new ProcessStartInfo(AmanuensisLogic.WebWellavo) { UseShellExecute = true });
         }
 
+        private void linkLabelPeter_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            Process.Start(new ProcessStartInfo(AmanuensisLogic.WebPeter) { UseShellExecute = true });
+        }
+
         private void linkLabelEster_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             Process.Start(new ProcessStartInfo(AmanuensisLogic.WebEster) { UseShellExecute = true });

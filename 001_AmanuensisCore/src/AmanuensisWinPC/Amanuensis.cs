@@ -49,7 +49,6 @@ namespace AmanuensisWinPC
         string lemmaMainForm = string.Empty;
         readonly Dictionary<string, string> amaRemoteConfigDic = new Dictionary<string, string>();
 
-        private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Panel panel2;
         private System.Windows.Forms.StatusStrip statusStrip1;

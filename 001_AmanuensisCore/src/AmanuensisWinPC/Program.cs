@@ -43,7 +43,7 @@ namespace AmanuensisWinPC
                 }
             }
             Application.EnableVisualStyles();
-            Application.SetHighDpiMode(HighDpiMode.DpiUnawareGdiScaled);
+            // net48 has no SetHighDpiMode: without a manifest it starts DPI-unaware already.
             Application.SetCompatibleTextRenderingDefault(false);
             // The form is created hidden so the logic and database checks can run before anything
             // is shown. On a failure it is closed and never run.
