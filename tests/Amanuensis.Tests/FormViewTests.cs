@@ -1,0 +1,124 @@
+using System.Reflection;
+using AmanuensisWinPC;
+using FastColoredTextBoxNS;
+
+namespace Amanuensis.Tests
+{
+    public class FormViewTests
+    {
+        private static void ClickMenuItem(MyFCTB box, string item)
+        {
+            // A right click: the text box opens its menu as the menu's source.
+            Point screen = box.PointToScreen(new Point(20, 20));
+            Message contextMenu = Message.Create(box.Handle, 0x007B, box.Handle, (IntPtr)((screen.Y << 16) | screen.X));
+            typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { contextMenu });
+            box.ContextMenuStrip.Items.Find(item, false).Single().PerformClick();
+            box.ContextMenuStrip.Close();
+            Application.DoEvents();
+        }
+
+        private static void Choose(ComboBox combo, string item)
+        {
+            combo.SelectedIndex = combo.Items.IndexOf(item);
+            RunningForm.Raise(combo, typeof(ComboBox), "OnSelectionChangeCommitted", EventArgs.Empty);
+        }
+
+        [Fact]
+        public void ContextMenuZoomsTheTextItWasOpenedOn()
+        {
+            using (RunningForm running = new RunningForm())
+            {
+                MyFCTB context = running.Find<MyFCTB>("fctbBook");
+                ClickMenuItem(context, "ctm_zoomin");
+                Assert.True(context.Zoom > 100);
+                ClickMenuItem(context, "ctm_zoomout");
+                ClickMenuItem(context, "ctm_zoomout");
+                Assert.True(context.Zoom < 100);
+                ClickMenuItem(context, "ctm_zoomreset");
+                Assert.Equal(100, context.Zoom);
+                Assert.Equal(100, running.Find<MyFCTB>("HSFctbBook").Zoom);
+            }
+        }
+
+        [Fact]
+        public void LanguageChoiceReloadsTheInterfaceAndIsSaved()
+        {
+            using (RunningForm running = new RunningForm())
+            {
+                ComboBox languages = running.Find<ComboBox>("comboBoxLanguage");
+                try
+                {
+                    // The first reload fills the list with the languages the program ships.
+                    Choose(languages, "English");
+                    Choose(languages, "Deutsch");
+                    Assert.Equal("Standardsuche", running.Find<TabPage>("tabPageStandard").Text);
+                    Assert.Equal("Suche starten", running.Find<Button>("buttonStartSearch").Text);
+                    Assert.Equal("de", MyProperties.Instance.Language);
+
+                    Choose(languages, languages.Items.Cast<string>().Single(l => l.StartsWith("ال")));
+                    Assert.Equal(RightToLeft.Yes, running.Find<TabPage>("tabPageStandard").RightToLeft);
+                    Assert.Equal(RightToLeft.No, running.Find<TextBox>("textBoxStandardFind").RightToLeft);
+                }
+                finally
+                {
+                    Choose(languages, "English");
+                }
+                Assert.Equal("Standard Search", running.Find<TabPage>("tabPageStandard").Text);
+                Assert.Equal(RightToLeft.No, running.Find<TabPage>("tabPageStandard").RightToLeft);
+            }
+        }
+
+        [Fact]
+        public void FontChoiceIsShownAndSaved()
+        {
+            using (RunningForm running = new RunningForm())
+            {
+                ComboBox fonts = running.Find<ComboBox>("comboBoxFont");
+                try
+                {
+                    Choose(fonts, "DejaVu Serif");
+                    Assert.Equal("DejaVu Serif", running.Find<MyFCTB>("fctbBook").Font.Name);
+                    Assert.Equal("DejaVu Serif", running.Find<TextBox>("textBoxStandardFind").Font.Name);
+                    Assert.Equal("DejaVu Serif", MyProperties.Instance.UsedFontFamily);
+                }
+                finally
+                {
+                    Choose(fonts, "DejaVu Sans Mono");
+                }
+            }
+        }
+
+        [Fact]
+        public void StayOnTopAndDictionaryPaneFollowTheirCheckBoxes()
+        {
+            using (RunningForm running = new RunningForm())
+            {
+                SplitContainer split = running.Find<SplitContainer>("splitContainer1");
+                CheckBox dictionary = running.Find<CheckBox>("checkBoxHS");
+                running.Find<CheckBox>("checkBoxStayOnTop").Checked = true;
+                Assert.True(running.Form.TopMost);
+                dictionary.Checked = !dictionary.Checked;
+                Assert.Equal(!dictionary.Checked, split.Panel2Collapsed);
+                dictionary.Checked = !dictionary.Checked;
+                Assert.Equal(!dictionary.Checked, split.Panel2Collapsed);
+            }
+        }
+
+        [Fact]
+        public void WindowSizeAndSplitterAreKeptForTheNextStart()
+        {
+            using (RunningForm running = new RunningForm())
+            {
+                running.Form.Size = new Size(1200, 800);
+                running.Find<CheckBox>("checkBoxHS").Checked = true;
+                running.Find<SplitContainer>("splitContainer1").SplitterDistance = 700;
+            }
+            using (RunningForm running = new RunningForm())
+            {
+                Assert.Equal(new Size(1200, 800), running.Form.Size);
+                Assert.True(running.Find<CheckBox>("checkBoxHS").Checked);
+                Assert.Equal(700, running.Find<SplitContainer>("splitContainer1").SplitterDistance);
+            }
+        }
+    }
+}

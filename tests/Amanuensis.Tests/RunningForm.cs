@@ -1,0 +1,62 @@
+using System.Reflection;
+using AmanuensisCore;
+using AmanuensisWinPC;
+
+namespace Amanuensis.Tests
+{
+    /// <summary>
+    /// The main form started as Program.Main starts it, shown on the test's display, with its
+    /// controls found by name and events raised as the user's mouse and keys raise them.
+    /// </summary>
+    internal sealed class RunningForm : IDisposable
+    {
+        public readonly AmanuensisWinPC.Amanuensis Form;
+
+        public RunningForm()
+        {
+            Form = new AmanuensisWinPC.Amanuensis { Visible = false };
+            // The test host does not run from the program's folder, so the logic reads the
+            // program's files from the test's output folder, where the build copies them.
+            AmanuensisLogic started = Form.logic;
+            Form.logic = new AmanuensisLogic(MyProperties.Instance, Path.Combine(Path.GetTempPath(), "amanuensis-test-trace"), AppDomain.CurrentDomain.BaseDirectory, "romtext.txt", "", AmanuensisType.RomanLaw)
+            {
+                myFonts = started.myFonts,
+                myOwnFontFamily = started.myOwnFontFamily
+            };
+            Assert.True(Form.logic.VerifyDatabase());
+            Assert.True(Form.logic.LoadLatinTextTxtFile());
+            Assert.True(Form.logic.LoadHSTextTxtFile());
+            Form.ShowBook();
+            Form.ShowHSBook();
+            Form.Show();
+            Application.DoEvents();
+        }
+
+        public T Find<T>(string name) where T : Control
+        {
+            return (T)Form.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>
+        /// Raises the event through the control's own On... method, as Windows Forms does.
+        /// </summary>
+        public static void Raise(Control control, string onEvent, EventArgs e)
+        {
+            typeof(Control).GetMethod(onEvent, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
+            Application.DoEvents();
+        }
+
+        public static void Raise(object component, Type owner, string onEvent, EventArgs e)
+        {
+            owner.GetMethod(onEvent, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(component, new object[] { e });
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            Form.Close();
+            Form.Dispose();
+            System.Diagnostics.Trace.Listeners.Clear();
+        }
+    }
+}
