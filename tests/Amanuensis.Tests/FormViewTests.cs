@@ -1,4 +1,3 @@
-using System.Reflection;
 using AmanuensisWinPC;
 using FastColoredTextBoxNS;
 
@@ -6,17 +5,6 @@ namespace Amanuensis.Tests
 {
     public class FormViewTests
     {
-        private static void ClickMenuItem(MyFCTB box, string item)
-        {
-            // A right click: the text box opens its menu as the menu's source.
-            Point screen = box.PointToScreen(new Point(20, 20));
-            Message contextMenu = Message.Create(box.Handle, 0x007B, box.Handle, (IntPtr)((screen.Y << 16) | screen.X));
-            typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { contextMenu });
-            box.ContextMenuStrip.Items.Find(item, false).Single().PerformClick();
-            box.ContextMenuStrip.Close();
-            Application.DoEvents();
-        }
-
         private static void Choose(ComboBox combo, string item)
         {
             combo.SelectedIndex = combo.Items.IndexOf(item);
@@ -29,12 +17,12 @@ namespace Amanuensis.Tests
             using (RunningForm running = new RunningForm())
             {
                 MyFCTB context = running.Find<MyFCTB>("fctbBook");
-                ClickMenuItem(context, "ctm_zoomin");
+                RunningForm.ClickMenuItem(context, "ctm_zoomin");
                 Assert.True(context.Zoom > 100);
-                ClickMenuItem(context, "ctm_zoomout");
-                ClickMenuItem(context, "ctm_zoomout");
+                RunningForm.ClickMenuItem(context, "ctm_zoomout");
+                RunningForm.ClickMenuItem(context, "ctm_zoomout");
                 Assert.True(context.Zoom < 100);
-                ClickMenuItem(context, "ctm_zoomreset");
+                RunningForm.ClickMenuItem(context, "ctm_zoomreset");
                 Assert.Equal(100, context.Zoom);
                 Assert.Equal(100, running.Find<MyFCTB>("HSFctbBook").Zoom);
             }

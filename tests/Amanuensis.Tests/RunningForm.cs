@@ -1,6 +1,7 @@
 using System.Reflection;
 using AmanuensisCore;
 using AmanuensisWinPC;
+using FastColoredTextBoxNS;
 
 namespace Amanuensis.Tests
 {
@@ -14,6 +15,8 @@ namespace Amanuensis.Tests
 
         public RunningForm()
         {
+            // As Application.Run would, so that downloads and awaits come back on this thread.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Form = new AmanuensisWinPC.Amanuensis { Visible = false };
             // The test host does not run from the program's folder, so the logic reads the
             // program's files from the test's output folder, where the build copies them.
@@ -24,6 +27,7 @@ namespace Amanuensis.Tests
                 myOwnFontFamily = started.myOwnFontFamily
             };
             Assert.True(Form.logic.VerifyDatabase());
+            Form.SetLemmatizer();
             Assert.True(Form.logic.LoadLatinTextTxtFile());
             Assert.True(Form.logic.LoadHSTextTxtFile());
             Form.ShowBook();
@@ -49,6 +53,20 @@ namespace Amanuensis.Tests
         public static void Raise(object component, Type owner, string onEvent, EventArgs e)
         {
             owner.GetMethod(onEvent, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(component, new object[] { e });
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// A right click on the text box, which opens its menu with the box as its source, and a
+        /// click on the item.
+        /// </summary>
+        public static void ClickMenuItem(MyFCTB box, string item)
+        {
+            Point screen = box.PointToScreen(new Point(20, 20));
+            Message contextMenu = Message.Create(box.Handle, 0x007B, box.Handle, (IntPtr)((screen.Y << 16) | screen.X));
+            typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { contextMenu });
+            box.ContextMenuStrip.Items.Find(item, false).Single().PerformClick();
+            box.ContextMenuStrip.Close();
             Application.DoEvents();
         }
 

@@ -121,6 +121,7 @@ namespace AmanuensisWinPC
             HSFctbBook.Selection.EndUpdate();
             HSFctbBook.EndUpdate();
             HSFctbBook.FormatHS();
+            this.ComboLemmas.Items.Clear();
             this.ComboLemmas.Items.AddRange(AmanuensisCore.AmanuensisParser.HSCleanLemmasKeysList.ToArray());
         }
         #region history
