@@ -24,9 +24,7 @@ namespace Amanuensis.Tests
         {
             using (RunningForm running = new RunningForm())
             {
-                running.Find<TextBox>("textBoxStandardFind").Text = "tutor*";
-                running.Find<Button>("buttonStartSearch").PerformClick();
-                MyFCTB results = running.Find<MyFCTB>("newSearchOut");
+                MyFCTB results = running.Search("tutor*");
                 Assert.Equal("Hits: 1", results.Lines[0]);
                 Assert.Equal("D. 1, 1, 11 Paul. 14 ad Sab. ", results.Lines[2]);
                 Assert.Equal("tutor (1)", running.Find<MyFCTB>("foundWords").Lines[0]);
@@ -42,14 +40,13 @@ namespace Amanuensis.Tests
                 Assert.StartsWith("D. 1, 1, 11 Paul.", context.Lines[context.bookLocation.LineIndex]);
             }
         }
-    
+
         [Fact]
         public void EmptySearchFillsTheDigestTab()
         {
             using (RunningForm running = new RunningForm())
             {
-                running.Find<TextBox>("textBoxStandardFind").Text = "  ";
-                running.Find<Button>("buttonStartSearch").PerformClick();
+                running.Search("  ");
                 MyFCTB digest = running.Find<MyFCTB>("newSearchDigestOut");
                 Assert.Equal("Hits: 16", digest.Lines[0]);
                 Assert.StartsWith("D. 2, 14, 7 Cels.", digest.Lines[2]);
@@ -62,12 +59,8 @@ namespace Amanuensis.Tests
             using (RunningForm running = new RunningForm())
             {
                 TextBox find = running.Find<TextBox>("textBoxStandardFind");
-                Button search = running.Find<Button>("buttonStartSearch");
-                MyFCTB results = running.Find<MyFCTB>("newSearchOut");
-                find.Text = "tutor";
-                search.PerformClick();
-                find.Text = "leges";
-                search.PerformClick();
+                running.Search("tutor");
+                MyFCTB results = running.Search("leges");
                 Assert.Equal("Hits: 3", results.Lines[0]);
 
                 running.Find<Button>("buttonHistoryBack").PerformClick();
@@ -96,12 +89,10 @@ namespace Amanuensis.Tests
                 }
                 Assert.Equal("νομοσ", find.Text);
 
-                running.Find<Button>("buttonStartSearch").PerformClick();
+                MyFCTB results = running.Search(find.Text);
                 Assert.Equal("νομος", find.Text);
-                MyFCTB results = running.Find<MyFCTB>("newSearchOut");
                 Assert.Equal("Hits: 0", results.Lines[0]);
-                find.Text = "νομον";
-                running.Find<Button>("buttonStartSearch").PerformClick();
+                running.Search("νομον");
                 Assert.Equal("Hits: 1", results.Lines[0]);
                 Assert.StartsWith("D. 1, 3, 2 Marcian.", results.Lines[2]);
             }

@@ -1,3 +1,4 @@
+using System.Text;
 using AmanuensisCore;
 
 namespace Amanuensis.Tests
@@ -76,6 +77,24 @@ namespace Amanuensis.Tests
             Assert.False(logic.VerifyDatabase());
             Assert.False(logic.LoadLatinTextTxtFile());
             Assert.False(logic.LoadHSTextTxtFile());
+        }
+
+        [Fact]
+        public void ReferenceDumpListsTheFormsOfTheLemmaInTheReferencedParagraph()
+        {
+            TestProperties properties = new TestProperties { RefLinksMask = @"^D\.1\.1\.10" };
+            AmanuensisLogic logic = TestProperties.LoadedLogic(properties);
+            StringBuilder context = new StringBuilder();
+            foreach (Paragraph paragraph in logic.romtextBook.Book)
+            {
+                ParagraphBook.OutputParagraph(context, paragraph);
+            }
+
+            AmanuensisDump.References(properties, logic.HSBook.Book, context.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.None));
+            string log = File.ReadAllText(Path.Combine(Directory.GetCurrentDirectory(), "log", "Amanuensis_reflinks.log"));
+            Assert.Contains("  D.1.1.10.1 => D. 1, 1, 10, 1 => D. 1, 1, 10, 1 Ulp. 1 reg.", log);
+            Assert.Contains("     forms: Depositarius, depositam (line " + logic.romtextBook.Book[8].BookPosition + ")", log);
+            Assert.Contains("Total refs count     : 2", log);
         }
     }
 }

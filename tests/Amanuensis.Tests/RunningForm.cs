@@ -42,6 +42,16 @@ namespace Amanuensis.Tests
         }
 
         /// <summary>
+        /// Types the text into the search box and clicks "Start Searching".
+        /// </summary>
+        public MyFCTB Search(string text)
+        {
+            Find<TextBox>("textBoxStandardFind").Text = text;
+            Find<Button>("buttonStartSearch").PerformClick();
+            return Find<MyFCTB>("newSearchOut");
+        }
+
+        /// <summary>
         /// Raises the event through the control's own On... method, as Windows Forms does.
         /// </summary>
         public static void Raise(Control control, string onEvent, EventArgs e)

@@ -7,9 +7,6 @@ namespace AmanuensisWinPC
     {
         public WaitScreen()
         {
-            FormBorderStyle = FormBorderStyle.FixedSingle;
-            ControlBox = false;
-            ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterScreen;
             ClientSize = new Size(300, 80);
             Text = "Amanuensis";
