@@ -93,10 +93,11 @@ namespace Amanuensis.Tests
         }
 
         [Fact]
-        public void WindowSizeAndSplitterAreKeptForTheNextStart()
+        public void WindowPlaceSizeAndSplitterAreKeptForTheNextStart()
         {
             using (RunningForm running = new RunningForm())
             {
+                running.Form.Location = new Point(40, 30);
                 running.Form.Size = new Size(1200, 800);
                 running.Find<CheckBox>("checkBoxHS").Checked = true;
                 running.Find<SplitContainer>("splitContainer1").SplitterDistance = 700;
@@ -104,6 +105,7 @@ namespace Amanuensis.Tests
             using (RunningForm running = new RunningForm())
             {
                 Assert.Equal(new Size(1200, 800), running.Form.Size);
+                Assert.Equal(new Point(40, 30), running.Form.Location);
                 Assert.True(running.Find<CheckBox>("checkBoxHS").Checked);
                 Assert.Equal(700, running.Find<SplitContainer>("splitContainer1").SplitterDistance);
             }

@@ -364,6 +364,8 @@ namespace AmanuensisWinPC
                 string[] loc = Settings.Default.WindowLocation.Split(',');
                 try
                 {
+                    // Mono places a CenterScreen form after Load, over the restored location.
+                    this.StartPosition = FormStartPosition.Manual;
                     this.Location = new System.Drawing.Point(int.Parse(loc[0]), int.Parse(loc[1]));
                 }
                 catch (Exception)
