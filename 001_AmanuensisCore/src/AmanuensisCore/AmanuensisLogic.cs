@@ -303,7 +303,8 @@ namespace AmanuensisCore
 
         /// <summary>
         /// Reads the HS dictionary, one paragraph per line, parsed or, with UseCachedHS, taken
-        /// from the parse cache when there is one; then runs the dumps that are switched on.
+        /// from the parse cache when there is one; then runs the dumps that are switched on, the
+        /// formatting checks while the trace is on.
         /// </summary>
         public bool LoadHSTextTxtFile()
         {
@@ -338,6 +339,7 @@ namespace AmanuensisCore
             if (properties.TraceOn)
             {
                 AmanuensisDump.PreBadFormatting(lines);
+                AmanuensisDump.PostBadFormatting(HSBook.Book);
             }
             AmanuensisDump.Sublemmas(properties, lines);
             AmanuensisDump.LevelHierarchy(properties, HSBook.Book);
