@@ -54,13 +54,11 @@ namespace FastColoredTextBoxNS
     public class Bookmark
     {
         private readonly FastColoredTextBox tb;
-        public string Name { get; }
         public int LineIndex { get; }
 
         public Bookmark(FastColoredTextBox tb, string name, int lineIndex)
         {
             this.tb = tb;
-            Name = name;
             LineIndex = lineIndex;
         }
 

@@ -9,11 +9,10 @@ namespace Amanuensis.Tests
     /// </summary>
     public class TestProperties : TheProperties
     {
-        public int MaxSearchResults = 1000;
         public bool CachedHS;
         public string RefLinksMask = string.Empty;
 
-        public override int maxSearchResults => MaxSearchResults;
+        public override int maxSearchResults => 1000;
         public override bool CopyTextOnly => true;
         public override bool TraceOn => false;
         public override bool AdvancedSearch => true;
