@@ -93,6 +93,37 @@ namespace Amanuensis.Tests
         }
 
         [Fact]
+        public void HelpAndAboutLinksAreHandedToTheDesktopsOpener()
+        {
+            // A script standing in for xdg-open, first on PATH, records what it is asked to open.
+            string folder = Path.Combine(Path.GetTempPath(), "amanuensis-opener");
+            string record = Path.Combine(folder, "opened.txt");
+            Directory.CreateDirectory(folder);
+            File.Delete(record);
+            File.WriteAllText(Path.Combine(folder, "xdg-open"), "#!/bin/sh\nprintf '%s\\n' \"$1\" >> " + record + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(folder, "xdg-open")).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", folder + Path.PathSeparator + path);
+            try
+            {
+                using (RunningForm running = new RunningForm())
+                {
+                    running.Find<TabControl>("tabControlMain").SelectedTab = running.Find<TabPage>("tabPageAbout");
+                    running.Find<Button>("buttonHelp").PerformClick();
+                    DialogAnswerer.RunUntil(() => File.Exists(record) && File.ReadAllLines(record).Length == 1);
+                    LinkLabel lena = running.Find<LinkLabel>("linkLabelEster");
+                    RunningForm.Raise(lena, typeof(LinkLabel), "OnLinkClicked", new LinkLabelLinkClickedEventArgs(lena.Links[0]));
+                    DialogAnswerer.RunUntil(() => File.ReadAllLines(record).Length == 2);
+                    Assert.Equal(new[] { Path.Combine(Application.StartupPath, "Amanuensis-Help.html"), "https://www.example.org/lena" }, File.ReadAllLines(record));
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+        }
+
+        [Fact]
         public void WindowPlaceSizeAndSplitterAreKeptForTheNextStart()
         {
             using (RunningForm running = new RunningForm())

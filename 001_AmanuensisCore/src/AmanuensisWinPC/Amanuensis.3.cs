@@ -532,34 +532,43 @@ namespace AmanuensisWinPC
         {
         }
 
+        // Opens a file or web address as the desktop does: the shell on Windows, xdg-open elsewhere.
+        private static void OpenLocation(string location)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                Process.Start(new ProcessStartInfo(location) { UseShellExecute = true });
+            else
+                Process.Start("xdg-open", "\"" + location + "\"");
+        }
+
         private void linkLabelMelsatix_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(new ProcessStartInfo(AmanuensisLogic.WebMelsatix) { UseShellExecute = true });
+            OpenLocation(AmanuensisLogic.WebMelsatix);
         }
 
         private void linkLabelWellavo_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(new ProcessStartInfo(AmanuensisLogic.WebWellavo) { UseShellExecute = true });
+            OpenLocation(AmanuensisLogic.WebWellavo);
         }
 
         private void linkLabelPeter_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(new ProcessStartInfo(AmanuensisLogic.WebPeter) { UseShellExecute = true });
+            OpenLocation(AmanuensisLogic.WebPeter);
         }
 
         private void linkLabelEster_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(new ProcessStartInfo(AmanuensisLogic.WebEster) { UseShellExecute = true });
+            OpenLocation(AmanuensisLogic.WebEster);
         }
 
         private void linkLabelAmanuensis_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(new ProcessStartInfo(AmanuensisLogic.WebMelsatixHilfe) { UseShellExecute = true });
+            OpenLocation(AmanuensisLogic.WebMelsatixHilfe);
         }
 
         private void linkLabelEvdetix_linkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(new ProcessStartInfo(AmanuensisLogic.WebEvdetix) { UseShellExecute = true });
+            OpenLocation(AmanuensisLogic.WebEvdetix);
         }
 
         private void pictureBox3_Click(object sender, EventArgs e)
@@ -571,7 +580,7 @@ namespace AmanuensisWinPC
             {
                 try
                 {
-                    Process.Start(new ProcessStartInfo(Application.UserAppDataPath + "\\Amanuensis_TraceLog_01.txt") { UseShellExecute = true });
+                    OpenLocation(Path.Combine(Application.UserAppDataPath, "Amanuensis_TraceLog_01.txt"));
                 }
                 catch (Exception) { }
             }
@@ -585,7 +594,7 @@ namespace AmanuensisWinPC
                     helpFileLocation = Path.Combine(Application.StartupPath, AmanuensisLogic.HelpFile);
                 else
                     helpFileLocation = helpStartString;
-                Process.Start(new ProcessStartInfo(helpFileLocation) { UseShellExecute = true });
+                OpenLocation(helpFileLocation);
             }
         }
 
@@ -826,7 +835,7 @@ namespace AmanuensisWinPC
                             toolStripProgressBar.Visible = false;
                             // Opens the download page in the browser; returning true tells the
                             // caller that the user chose the new version.
-                            Process.Start(new ProcessStartInfo(remoteLocation) { UseShellExecute = true });
+                            OpenLocation(remoteLocation);
                             return true;
                         }
                     }
