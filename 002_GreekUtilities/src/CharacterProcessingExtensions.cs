@@ -81,7 +81,8 @@ namespace GreekUtilities
             StringBuilder sb = new StringBuilder();
 
             foreach (char c in normalized)
-                sb.Append(RemoveDiacritics(c));
+                if (CharUnicodeInfo.GetUnicodeCategory(c) != UnicodeCategory.NonSpacingMark)
+                    sb.Append(RemoveDiacritics(c));
 
             return sb.ToString();
         }

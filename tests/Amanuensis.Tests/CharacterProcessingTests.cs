@@ -22,6 +22,7 @@ namespace Amanuensis.Tests
             string betacode = processing.ConvertToSimpleBetacode(text);
             Assert.Equal("Ulp. o nomos Yhfos", betacode);
             Assert.Equal(text.Length, betacode.Length);
+            Assert.Equal("Ulp. ο νομος Ψηφος", text.RemoveDiacritics());
             Assert.Equal(string.Empty, processing.ConvertToSimpleBetacode(string.Empty));
         }
 

@@ -59,20 +59,30 @@ namespace Amanuensis.Tests
         [Fact]
         public void FontChoiceIsShownAndSaved()
         {
-            using (RunningForm running = new RunningForm())
+            // Started from another folder, as a shortcut may start it.
+            string folder = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(Path.GetTempPath());
+            try
             {
-                ComboBox fonts = running.Find<ComboBox>("comboBoxFont");
-                try
+                using (RunningForm running = new RunningForm())
                 {
-                    Choose(fonts, "DejaVu Serif");
-                    Assert.Equal("DejaVu Serif", running.Find<MyFCTB>("fctbBook").Font.Name);
-                    Assert.Equal("DejaVu Serif", running.Find<TextBox>("textBoxStandardFind").Font.Name);
-                    Assert.Equal("DejaVu Serif", MyProperties.Instance.UsedFontFamily);
+                    ComboBox fonts = running.Find<ComboBox>("comboBoxFont");
+                    try
+                    {
+                        Choose(fonts, "DejaVu Serif");
+                        Assert.Equal("DejaVu Serif", running.Find<MyFCTB>("fctbBook").Font.Name);
+                        Assert.Equal("DejaVu Serif", running.Find<TextBox>("textBoxStandardFind").Font.Name);
+                        Assert.Equal("DejaVu Serif", MyProperties.Instance.UsedFontFamily);
+                    }
+                    finally
+                    {
+                        Choose(fonts, "DejaVu Sans Mono");
+                    }
                 }
-                finally
-                {
-                    Choose(fonts, "DejaVu Sans Mono");
-                }
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(folder);
             }
         }
 

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text;
 using AmanuensisCore;
 
@@ -90,11 +91,68 @@ namespace Amanuensis.Tests
                 ParagraphBook.OutputParagraph(context, paragraph);
             }
 
-            AmanuensisDump.References(properties, logic.HSBook.Book, context.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.None));
+            string[] lines = context.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            // The last form runs to the end of its line.
+            int formsLine = Array.IndexOf(lines, "Depositarius rem depositam reddere tenetur, cum primum deponens eam repetierit.");
+            lines[formsLine] = "Depositarius rem depositam";
+
+            AmanuensisDump.References(properties, logic.HSBook.Book, lines);
             string log = File.ReadAllText(Path.Combine(Directory.GetCurrentDirectory(), "log", "Amanuensis_reflinks.log"));
             Assert.Contains("  D.1.1.10.1 => D. 1, 1, 10, 1 => D. 1, 1, 10, 1 Ulp. 1 reg.", log);
             Assert.Contains("     forms: Depositarius, depositam (line " + logic.romtextBook.Book[8].BookPosition + ")", log);
             Assert.Contains("Total refs count     : 2", log);
+
+            AmanuensisParser.HSLabelToRefDic.Remove("D.1.1.10.1");
+            AmanuensisDump.References(properties, logic.HSBook.Book, lines);
+            log = File.ReadAllText(Path.Combine(Directory.GetCurrentDirectory(), "log", "Amanuensis_reflinks.log"));
+            Assert.Contains(" *D.1.1.10.1 => <null>", log);
+            Assert.Contains("Refs count unresolved: 1", log);
+        }
+
+        [Fact]
+        public void AGreaterThanSignBeforeATagLeavesTheTagFormatted()
+        {
+            TestProperties.LoadedLogic();
+            Assert.Equal("Klage > Handlung", AmanuensisParser.Parse("<trans>Klage</trans> > <trans>Handlung</trans>", 1000));
+        }
+
+        [Fact]
+        public void CitationsKeepTheLetterOnTheirLastNumber()
+        {
+            List<string> notes = new List<string>();
+            Assert.True(AmanuensisReflinks.TransformRefLinkWithLabel("Ulp. 11, 25a", out string target, out string label, ref notes));
+            Assert.Equal("Epit. Ulp. 11, 25a", target);
+            Assert.Equal("Epit.Ulp.11.25a", label);
+            Assert.True(AmanuensisReflinks.TransformRefLinkWithLabel("Gai. 3, 15a", out target, out label, ref notes));
+            Assert.Equal("Gai.3.15a", label);
+            Assert.True(AmanuensisReflinks.TransformRefLinkWithLabel("Paul. 2, 31, 4a", out target, out label, ref notes));
+            Assert.Equal("Paul.2.31.4a", label);
+            Assert.True(AmanuensisReflinks.TransformRefLinkWithLabel("§ 16 a D. 2, 13", out target, out label, ref notes));
+            Assert.Equal("D. 2, 13, 16a", target);
+            Assert.Equal("D.2.13.16a", label);
+        }
+
+        [Fact]
+        public void PartialCitationsAreCompletedFromTheirNeighbour()
+        {
+            Tuple<string, string, string> completed = AmanuensisReflinks.TransformFromAnotherRefLink("eod.", "<ref>l. 5 D. 12, 1</ref>; <ref>eod.</ref>", string.Empty);
+            Assert.Equal("D. 12, 1, 5", completed.Item1);
+
+            // Neither the repeated citation nor the one between converts.
+            Task<Tuple<string, string, string>> walk = Task.Run(() => AmanuensisReflinks.TransformFromAnotherRefLink("§ 2", "<ref>§ 2</ref> <ref>cit.</ref> <ref>§ 2</ref>", string.Empty));
+            Assert.True(walk.Wait(10000));
+            Assert.True(string.IsNullOrEmpty(walk.Result.Item1));
+            walk = Task.Run(() => AmanuensisReflinks.TransformFromAnotherRefLink("§ 2", "<ref>§ 2</ref> <ref>cit.</ref> <ref>§ 2</ref>", string.Empty, "3", null));
+            Assert.True(walk.Wait(10000));
+            Assert.True(string.IsNullOrEmpty(walk.Result.Item1));
+        }
+
+        [Fact]
+        public void CatalogueLineBreakEscapesBecomeLineBreaks()
+        {
+            new LangStrings(CultureInfo.GetCultureInfo("de"), new MemoryStream(Encoding.UTF8.GetBytes("msgid \"A\"\nmsgstr \"Eins\\nZwei\"\n")));
+            Assert.Equal("Eins" + Environment.NewLine + "Zwei", LangStrings.Translate("A"));
+            new LangStrings(CultureInfo.GetCultureInfo("en"), AmanuensisLogic.ResourcesDir, "Strings.po");
         }
     }
 }

@@ -417,7 +417,7 @@ namespace AmanuensisCore
             List<string> fwdsLink = new();
             string lemmaName = string.Empty;
 
-            StreamWriter logStream = new(new FileStream(logFile, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None));
+            using StreamWriter logStream = new(new FileStream(logFile, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None));
 
             for (int i = 0; i < book.Count; i++)
             {
@@ -495,9 +495,9 @@ namespace AmanuensisCore
                 {
                     int j = mc[i].Index;
                     // This default end is used only when no non-alphanumeric character follows the
-                    // match start. The loop then runs to the line end without a break, so k stays
-                    // j + needle.Length.
-                    int k = j + needle.Length;
+                    // match start. The loop then runs to the line end without a break, so the word
+                    // ends with the line.
+                    int k = haystack.Length;
                     for (int l = j; l < haystack.Length; l++)
                     {
                         if (!char.IsLetterOrDigit(haystack[l]))
@@ -605,7 +605,7 @@ namespace AmanuensisCore
             List<string> fwdsLink = new();
             string lemmaName = string.Empty;
 
-            StreamWriter logStream = new(new FileStream(logFile, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None));
+            using StreamWriter logStream = new(new FileStream(logFile, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None));
 
             for (int i = 0; i < book.Count; i++)
             {
@@ -647,10 +647,9 @@ namespace AmanuensisCore
                             try
                             {
                                 key = reflink;
-                                // A missing label throws, which is caught below. txt and key then
-                                // keep the values from the previous reference of this line, so the
-                                // line is still reported against those values.
-                                txt = AmanuensisParser.HSLabelToRefDic[key];
+                                // A missing label leaves txt null, so the reference is reported
+                                // as unresolved.
+                                AmanuensisParser.HSLabelToRefDic.TryGetValue(key, out txt);
                                 if (!string.IsNullOrEmpty(txt))
                                 {
                                     // recalculate link if link is internal

@@ -984,9 +984,9 @@ namespace AmanuensisCore
         private static List<string> substList = new List<string>();
         private static string rawFullLastLine = string.Empty;
         /// <summary>
-        /// Finds the first '&lt;' and first '&gt;' in input, checks the name against tags, and
-        /// replaces the whole tagged span with its display text in xmlTag.Result. Returns false
-        /// when no complete known tag is found, which ends the loop in Parse.
+        /// Finds the first '&lt;' and the first '&gt;' after it in input, checks the name against
+        /// tags, and replaces the whole tagged span with its display text in xmlTag.Result. Returns
+        /// false when no complete known tag is found, which ends the loop in Parse.
         /// </summary>
         private static bool ParseNextTag(string input, ref XmlTag xmlTag, ref string rawFullLine)
         {
@@ -995,9 +995,9 @@ namespace AmanuensisCore
             if (firstCharIndex < 0)
                 return false;
 
-            // The first '>' may lie before the first '<'; the later check that the closing tag
-            // follows closeIndex then rejects such input.
-            int closeIndex = input.IndexOf('>');
+            // The '>' that closes the tag is the first one after the '<'; a '>' in the text before
+            // the tag is skipped.
+            int closeIndex = input.IndexOf('>', firstCharIndex);
             if (closeIndex < 0)
                 return false;
 

@@ -22,9 +22,8 @@ namespace AmanuensisCore {
             // string left by the previous one, so a later key can match text produced by an
             // earlier replacement.
             foreach (string key in substArrayKeys) {
-                // The comparison is culture-sensitive, so whether a key is found can depend on the
-                // current culture.
-                if (reflink.Contains(key, StringComparison.CurrentCulture)) {
+                // The comparison is ordinal, as Replace is, so a key found is also replaced.
+                if (reflink.Contains(key, StringComparison.Ordinal)) {
                     reflink = reflink.Replace(key, substArray[key].Item1);
                     // Only a non-empty second item is recorded. If several keys carry the same
                     // value it is added more than once.
@@ -398,11 +397,11 @@ namespace AmanuensisCore {
             }
 
             // Gai. 1, 1 = Gai. 1, 1
-            if (Regex.Match(reflink, @"^(Gai|Coll|Paul)\.? ([0-9IVXLCM]+)(,|\.)? ([0-9]+).?$").Success) {
+            if (Regex.Match(reflink, @"^(Gai|Coll|Paul)\.? ([0-9IVXLCM]+)(,|\.)? ([0-9]+)[^a-z]?$").Success) {
                 // The book may be written in Arabic digits or in Roman numerals. ParseRoman turns
                 // it into the int placed in the output, and the separator after the book is
                 // dropped. "Gai. 1, 1" gives target "Gai. 1, 1" and label "Gai.1.1".
-                Match x = Regex.Match(reflink, @"^(Gai|Coll|Paul)\.? ([0-9IVXLCM]+)(,|\.)? ([0-9]+).?$");
+                Match x = Regex.Match(reflink, @"^(Gai|Coll|Paul)\.? ([0-9IVXLCM]+)(,|\.)? ([0-9]+)[^a-z]?$");
                 int i = ParseRoman(x.Groups[2].Value.ToCharArray());
                 targetLink = $"{x.Groups[1].Value}. {i}, {x.Groups[4].Value}";
                 labelLink = $"{x.Groups[1].Value}.{i}.{x.Groups[4].Value}";
@@ -441,8 +440,8 @@ namespace AmanuensisCore {
             }
 
             // Gai. 4, 139, 140 = Gai. 4, 139, 140
-            if (Regex.Match(reflink, @"^(Gai|Coll|Paul)\.? ([0-9IVXLCM]+)(,|\.)? ([0-9]+), ([0-9]+).?$").Success) {
-                Match x = Regex.Match(reflink, @"^(Gai|Coll|Paul)\.? ([0-9IVXLCM]+)(,|\.)? ([0-9]+), ([0-9]+).?$");
+            if (Regex.Match(reflink, @"^(Gai|Coll|Paul)\.? ([0-9IVXLCM]+)(,|\.)? ([0-9]+), ([0-9]+)[^a-z]?$").Success) {
+                Match x = Regex.Match(reflink, @"^(Gai|Coll|Paul)\.? ([0-9IVXLCM]+)(,|\.)? ([0-9]+), ([0-9]+)[^a-z]?$");
                 int i = ParseRoman(x.Groups[2].Value.ToCharArray());
                 // A second section number becomes a further level: "Gai. 4, 139, 140" gives "Gai.
                 // 4, 139, 140".
@@ -525,9 +524,9 @@ namespace AmanuensisCore {
             // § 16 a D. 2, 13
             if (Regex.Match(reflink, @"^§ ([0-9]+) ?([a-z]) (C|D|I)\. ([0-9]+), ([0-9]+).?$").Success) {
                 Match x = Regex.Match(reflink, @"^§ ([0-9]+) ?([a-z]) (C|D|I)\. ([0-9]+), ([0-9]+).?$");
-                // The letter follows the paragraph number: "§ 16 a D. 2, 13" gives a target ending
-                // in "16 a" and a label ending in "16a".
-                targetLink = $"{x.Groups[3].Value}. {x.Groups[4].Value}, {x.Groups[5].Value}, {x.Groups[1].Value} {x.Groups[2].Value}";
+                // The letter is joined onto the paragraph number: "§ 16 a D. 2, 13" gives a target
+                // ending in "16a" and a label ending in "16a".
+                targetLink = $"{x.Groups[3].Value}. {x.Groups[4].Value}, {x.Groups[5].Value}, {x.Groups[1].Value}{x.Groups[2].Value}";
                 labelLink = $"{x.Groups[3].Value}.{x.Groups[4].Value}.{x.Groups[5].Value}.{x.Groups[1].Value}{x.Groups[2].Value}";
                 return true;
             }
@@ -723,10 +722,10 @@ namespace AmanuensisCore {
             }
 
             // Ulp. 3, 1 = Epit. Ulp. 3, 1
-            if (Regex.Match(reflink, @"^(Ulp)\.? ([0-9IVXLCM]+)(,|\.)? ([0-9]+).?$").Success) {
+            if (Regex.Match(reflink, @"^(Ulp)\.? ([0-9IVXLCM]+)(,|\.)? ([0-9]+)[^a-z]?$").Success) {
                 // "Ulp." is treated as the Epitome Ulpiani, so "Epit." is put in front: "Ulp. 3,
                 // 1" gives "Epit. Ulp. 3, 1".
-                Match x = Regex.Match(reflink, @"^(Ulp)\.? ([0-9IVXLCM]+)(,|\.)? ([0-9]+).?$");
+                Match x = Regex.Match(reflink, @"^(Ulp)\.? ([0-9IVXLCM]+)(,|\.)? ([0-9]+)[^a-z]?$");
                 int i = ParseRoman(x.Groups[2].Value.ToCharArray());
                 targetLink = $"Epit. {x.Groups[1].Value}. {i}, {x.Groups[4].Value}";
                 labelLink = $"Epit.{x.Groups[1].Value}.{i}.{x.Groups[4].Value}";

@@ -45,12 +45,14 @@ namespace AmanuensisCore
         /// </summary>
         private static readonly Dictionary<char, short> romanToArabicMap2 = new Dictionary<char, short> {
             {'M',1000},
+            {'D',500},
             {'C',100},
             {'L',50},
             {'X',10},
             {'V',5},
             {'I',1},
             {'m',1000},
+            {'d',500},
             {'c',100},
             {'l',50},
             {'x',10},

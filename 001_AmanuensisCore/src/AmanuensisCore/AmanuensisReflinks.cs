@@ -145,6 +145,10 @@ namespace AmanuensisCore
                             labelLink = string.Format("Nov.Val.17.{2}", law, chapter, paragraph);
                             return true;
                         case 17:
+                            if (paragraph < 0)
+                            {
+                                paragraph = 0;
+                            }
                             targetLink = string.Format("Nov. Val. 18, {2}", law, chapter, paragraph);
                             labelLink = string.Format("Nov.Val.18.{2}", law, chapter, paragraph);
                             return true;
@@ -434,9 +438,11 @@ namespace AmanuensisCore
             {
                 targetLink = string.Empty;
                 labelLink = string.Empty;
-                // The walk stops when a neighbour converts or the search returns an empty string,
-                // for example when reflink is absent from the list. This guarantees the loop ends.
-                while (string.IsNullOrEmpty(targetLink) && !string.IsNullOrEmpty(anotherReflink))
+                // The walk stops when a neighbour converts, the search returns an empty string,
+                // for example when reflink is absent from the list, or it comes back to a reference
+                // already tried, as repeated references make it do. This guarantees the loop ends.
+                HashSet<string> tried = new HashSet<string>();
+                while (string.IsNullOrEmpty(targetLink) && !string.IsNullOrEmpty(anotherReflink) && tried.Add(anotherReflink))
                 {
                     anotherReflink = previous ? GetPreviousRefLink(anotherReflink, reflinks) : GetNextRefLink(anotherReflink, reflinks);
 
@@ -461,7 +467,8 @@ namespace AmanuensisCore
             {
                 targetLink = string.Empty;
                 labelLink = string.Empty;
-                while (string.IsNullOrEmpty(targetLink) && !string.IsNullOrEmpty(anotherReflink))
+                HashSet<string> tried = new HashSet<string>();
+                while (string.IsNullOrEmpty(targetLink) && !string.IsNullOrEmpty(anotherReflink) && tried.Add(anotherReflink))
                 {
                     anotherReflink = previous ? GetPreviousRefLink(anotherReflink, reflinks) : GetNextRefLink(anotherReflink, reflinks);
 
@@ -688,10 +695,10 @@ namespace AmanuensisCore
             match = Regex.Match(reflink, @"^l\. ([0-9]+) (C|D|I)\. ([0-9]+), ([0-9]+).?$");
             if (match.Success)
             {
-                // A law cited without a paragraph is written with 0 in the law position. For
-                // example, "l. 5 D. 12, 1" gives "D. 12, 1, 0".
-                targetLink = $"{match.Groups[2].Value}. {match.Groups[3].Value}, {match.Groups[4].Value}, 0";
-                labelLink = $"{arrowPrevious}{match.Groups[2].Value}.{match.Groups[3].Value}.{match.Groups[4].Value}.0{arrowForward}";
+                // A law cited without a paragraph keeps its law number. For example, "l. 5 D. 12,
+                // 1" gives "D. 12, 1, 5".
+                targetLink = $"{match.Groups[2].Value}. {match.Groups[3].Value}, {match.Groups[4].Value}, {match.Groups[1].Value}";
+                labelLink = $"{arrowPrevious}{match.Groups[2].Value}.{match.Groups[3].Value}.{match.Groups[4].Value}.{match.Groups[1].Value}{arrowForward}";
                 return true;
             }
             match = Regex.Match(reflink, @"^l\. ([0-9]+) (C|D|I)\. ([0-9]+), ([0-9]+).?$");

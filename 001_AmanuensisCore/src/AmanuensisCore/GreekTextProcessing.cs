@@ -345,7 +345,7 @@ namespace AmanuensisCore {
             // Each search hit takes three lines of output, and the first line is skipped, so lines
             // 1 to 3 map to hit 0 and lines 4 to 6 map to hit 1.
             int searchIndicesIndex = (int)((place.iLine - 1) / 3);
-            if (searchIndicesIndex < searchIndices.Count) {
+            if (place.iLine > 0 && searchIndicesIndex < searchIndices.Count) {
                 int newPos = searchIndices[searchIndicesIndex];
                 tPlace = new FastColoredTextBoxNS.Place(place.iChar, newPos);
                 return true;

@@ -56,7 +56,7 @@ namespace AmanuensisCore
             {
                 // Catalogue entries hold a literal \n, which is widened to the platform's line
                 // break.
-                return retStr.Replace("\n", Environment.NewLine); ;
+                return retStr.Replace("\\n", Environment.NewLine); ;
             }
 
             return t;

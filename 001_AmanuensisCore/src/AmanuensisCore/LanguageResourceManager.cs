@@ -171,6 +171,11 @@ namespace AmanuensisCore
                 }
                 if (strLine.StartsWith(id))
                 {
+                    // An msgid straight after a msgstr line ends the pair before it.
+                    if (state == State.ScanStr)
+                    {
+                        InsertLangString(actId, actStr);
+                    }
                     state = State.ScanId;
                     actId = "";
                     strLine = strLine.Remove(0, id.Length);

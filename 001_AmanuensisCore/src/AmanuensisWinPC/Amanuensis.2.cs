@@ -316,8 +316,7 @@ namespace AmanuensisWinPC
             else
             {
                 HistoryElement topElement = logic.MyHSHistory.TopElement;
-                // This condition checks MyHistory.BackwardPossible, not the HS history.
-                if (topElement != null && topElement.HistoryBookmarkLocation < 0 && logic.MyHistory.BackwardPossible)
+                if (topElement != null && topElement.HistoryBookmarkLocation < 0 && logic.MyHSHistory.BackwardPossible)
                 {
                     WriteLocationInfoToHSHistory();
                 }

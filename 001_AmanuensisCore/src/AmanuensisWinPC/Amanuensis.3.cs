@@ -53,8 +53,7 @@ namespace AmanuensisWinPC
         // text-style (change of font color)
         private void fctbBook_TextChangedDelayed(object sender, TextChangedEventArgs e)
         {
-            // Each BeginUpdate needs a matching EndUpdate. The Selection is opened twice here and
-            // never closed, so this pairing has to be kept in mind when the method is changed.
+            // Each BeginUpdate needs a matching EndUpdate.
             fctbBook.BeginUpdate();
 
             fctbBook.Selection.BeginUpdate();
@@ -72,7 +71,7 @@ namespace AmanuensisWinPC
 
             fctbBook.EndUpdate();
 
-            fctbBook.Selection.BeginUpdate();
+            fctbBook.Selection.EndUpdate();
         }
 
         private void textBoxRegulEx_KeyUp(object sender, KeyEventArgs e)
@@ -165,7 +164,7 @@ namespace AmanuensisWinPC
             // {1} the word, so a changed parameter string must keep both placeholders in that
             // order.
             var param = String.Format(latinLemmatizer.Parameters, latinLemmatizer.Model, lemma);
-            HttpClient client = new HttpClient();
+            using HttpClient client = new HttpClient();
 
             UriBuilder builder = new UriBuilder(url);
             // Setting Query replaces any query already present in the configured URL, so the whole

@@ -343,10 +343,10 @@ namespace AmanuensisWinPC
             logic.myOwnFontFamily.Dispose();
             logic.myFonts.Dispose();
 
-            // While minimized, RestoreBounds gives the normal-state position and size. This
-            // prevents the minimized placement from being saved.
-            Point loc = WindowState != FormWindowState.Minimized ? Location : RestoreBounds.Location;
-            Size size = WindowState != FormWindowState.Minimized ? Size : RestoreBounds.Size;
+            // While minimized or maximized, RestoreBounds gives the normal-state position and
+            // size. This prevents the minimized or maximized placement from being saved.
+            Point loc = WindowState == FormWindowState.Normal ? Location : RestoreBounds.Location;
+            Size size = WindowState == FormWindowState.Normal ? Size : RestoreBounds.Size;
             // The value is saved as "x, y". On load it is split on ',' and each part is parsed,
             // and the leading space in the second part is accepted.
             Settings.Default.WindowLocation = $"{loc.X}, {loc.Y}";

@@ -546,11 +546,10 @@ namespace AmanuensisWinPC
 
             logic.myFonts = new System.Drawing.Text.PrivateFontCollection();
 
-            // The path is relative, so the Fonts folder is resolved against the current working
-            // directory, not the executable's folder. Two named bold-oblique files are skipped. A
-            // file that fails to load is traced and left out, so the combo box lists only families
-            // that actually loaded.
-            foreach (var f in Directory.EnumerateFiles(".\\Fonts", "*.ttf"))
+            // The Fonts folder is the one beside the executable, whatever the working directory.
+            // Two named bold-oblique files are skipped. A file that fails to load is traced and
+            // left out, so the combo box lists only families that actually loaded.
+            foreach (var f in Directory.EnumerateFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Fonts"), "*.ttf"))
             {
                 if
                 (   !f.ToLower().EndsWith("DejaVuSansMono-BoldOblique.ttf".ToLower())

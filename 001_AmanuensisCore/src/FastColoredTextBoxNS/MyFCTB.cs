@@ -64,9 +64,8 @@ namespace FastColoredTextBoxNS
         public void SelectLine(int iLine)
         {
             int iStartChar = 0;
-            // The end is Length - 1, so the last character of the line is left out of the
-            // selection. An empty line gives -1 here.
-            int iEndChar = Lines[iLine].Length - 1;
+            // The end is Length, so the selection runs to the end of the line.
+            int iEndChar = Lines[iLine].Length;
 
             BeginUpdate();
             Selection.BeginUpdate();
@@ -79,9 +78,9 @@ namespace FastColoredTextBoxNS
         public void SelectLineFromBeginning(int iLine, int NChar)
         {
             int iStartChar = 0;
-            // NChar is capped at the last index of the line. With NChar 10 on a 6-character line,
-            // the selection is 0..5.
-            int iEndChar = Math.Min(NChar, Lines[iLine].Length - 1);
+            // NChar is capped at the length of the line. With NChar 10 on a 6-character line, the
+            // selection is 0..6.
+            int iEndChar = Math.Min(NChar, Lines[iLine].Length);
 
             BeginUpdate();
             Selection.BeginUpdate();
@@ -105,9 +104,9 @@ namespace FastColoredTextBoxNS
                     int iStartChar = matches[i].Index;
                     // This is only a default. The scan below moves the end to the first character
                     // that is not a letter or digit, so the whole word holding the match gets
-                    // highlighted. If the word runs to the end of the line, the default end stays
-                    // in place.
-                    int iEndChar = iStartChar + needle.Length;
+                    // highlighted. If the word runs to the end of the line, the default end, the
+                    // line's end, stays in place.
+                    int iEndChar = haystack.Length;
 
                     for (int ic = iStartChar; ic < haystack.Length; ic++)
                     {
@@ -151,7 +150,7 @@ namespace FastColoredTextBoxNS
                 for (int i = 0; i < matches.Count; i++)
                 {
                     int iStartChar = matches[i].Index;
-                    int iEndChar = iStartChar + needle.Length;
+                    int iEndChar = haystack.Length;
 
                     for (int ic = iStartChar; ic < haystack.Length; ic++)
                     {
@@ -549,7 +548,7 @@ namespace FastColoredTextBoxNS
         /// <summary>
         /// Walks the indented lines below startLine and matches each wanted level in order against
         /// the first level range on a line, with ")", "." and spaces trimmed off. The walk stops at
-        /// an empty or unindented line. If it fails, it returns the line where it stopped, not -1.
+        /// an empty or unindented line. If it fails, it returns -1.
         /// </summary>
         private int GetBestLineForLevels(int startLine, string[] levels)
         {
@@ -583,7 +582,7 @@ namespace FastColoredTextBoxNS
                 newStartLine++;
 
             } while (newStartLine < Lines.Count && Lines[newStartLine].Length > 0 && Lines[newStartLine][0] == ' ');
-            return newStartLine;
+            return -1;
         }
 
         /* level is like ε, α 1, α α 2 etc */
