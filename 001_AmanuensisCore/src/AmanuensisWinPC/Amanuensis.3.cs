@@ -164,7 +164,7 @@ namespace AmanuensisWinPC
             // {1} the word, so a changed parameter string must keep both placeholders in that
             // order.
             var param = String.Format(latinLemmatizer.Parameters, latinLemmatizer.Model, lemma);
-            using HttpClient client = new HttpClient();
+            HttpClient client = new HttpClient();
 
             UriBuilder builder = new UriBuilder(url);
             // Setting Query replaces any query already present in the configured URL, so the whole
