@@ -350,7 +350,7 @@ namespace AmanuensisWinPC
             // The value is saved as "x, y". On load it is split on ',' and each part is parsed,
             // and the leading space in the second part is accepted.
             Settings.Default.WindowLocation = $"{loc.X}, {loc.Y}";
-            Settings.Default.WindowSize = WindowState == FormWindowState.Normal ? $"{size.Width}, {size.Height}" : $"{size.Width}, {size.Height}";
+            Settings.Default.WindowSize = $"{size.Width}, {size.Height}";
             // -1 records that the dictionary panel was hidden. Load treats any value of -1 or
             // below as unchecked.
             Settings.Default.SplitterPosition = (checkBoxHS.Checked) ? splitContainer1.SplitterDistance.ToString() : "-1";
@@ -445,7 +445,7 @@ namespace AmanuensisWinPC
         {
             // The Digest tab is filled on first selection only. An empty output box marks it as
             // not yet populated.
-            if (tabControlRomtext.SelectedTab.Name.ToString() == tabPageSearchDigest.Name && newSearchDigestOut.Text.Length==0)
+            if (tabControlRomtext.SelectedTab.Name == tabPageSearchDigest.Name && newSearchDigestOut.Text.Length==0)
             {
                 PopulateDigestTab();
             }

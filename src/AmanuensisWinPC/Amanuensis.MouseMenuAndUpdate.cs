@@ -35,7 +35,7 @@ namespace AmanuensisWinPC
             if (ModifierKeys.HasFlag(Keys.Control))
             {
                 string mySelection = fctbBook.Selection.Text;
-                this.tabControlHS.SelectedIndex = 1;
+                this.tabControlHS.SelectedIndex = TAB_HS_INDEX;
                 // Ctrl plus double-click looks up the selected text in the dictionary and jumps to
                 // the nearest line there. Without Ctrl, the double-click only switches the text
                 // tab back to its first page.
@@ -44,7 +44,7 @@ namespace AmanuensisWinPC
                 HSFctbBook.Focus();
             }
             else
-                this.tabControlRomtext.SelectedIndex = 0;
+                this.tabControlRomtext.SelectedIndex = TAB_ROMETEXT_SEARCH_INDEX;
             Application.DoEvents();
         }
 
@@ -242,14 +242,14 @@ namespace AmanuensisWinPC
 
         private void GoToHSLemma(string lemma, string levelKey, int levelLine = -1, int index = -1)
         {
-            tabControlHS.SelectedIndex = 1;
+            tabControlHS.SelectedIndex = TAB_HS_INDEX;
             Place place = HSFctbBook.GoToHSLemma(lemma, levelKey, levelLine, index);
             NavHistorySavePlace(place);
             NavHistoryRefreshButtons();
         }
         private void GoToHSLemmaOrSublemma(string lemma)
         {
-            tabControlHS.SelectedIndex = 1;
+            tabControlHS.SelectedIndex = TAB_HS_INDEX;
             Place place = HSFctbBook.GoToHSLemmaOrSublemma(lemma);
             NavHistorySavePlace(place);
             NavHistoryRefreshButtons();
@@ -257,7 +257,7 @@ namespace AmanuensisWinPC
 
         private void GoToRomtextParagraph(string labelLink, string lemma)
         {
-            tabControlRomtext.SelectedIndex = 1;
+            tabControlRomtext.SelectedIndex = TAB_ROMETEXT_CONTEXT_INDEX;
             fctbBook.GoToRomtextParagraph(labelLink, lemma, highlightStyle);
             NavHistoryRefreshButtons();
         }
@@ -415,7 +415,7 @@ namespace AmanuensisWinPC
                 // headings.
                 if (logic.HSBook.TranslatePlace(place, out Place newPlace))
                 {
-                    this.tabControlHS.SelectedIndex = 1;
+                    this.tabControlHS.SelectedIndex = TAB_HS_INDEX;
                     HSFctbBook.Navigate(newPlace.iLine);
                     HSFctbBook.Focus();
                 }
@@ -795,12 +795,12 @@ namespace AmanuensisWinPC
             {
                 XmlDocument configDoc = new XmlDocument();
                 configDoc.Load(amaConfigPath);
-                XmlNodeList aNodeL = configDoc.SelectNodes("configuration/remoteSettings/setting");
+                XmlNodeList settingNodes = configDoc.SelectNodes("configuration/remoteSettings/setting");
                 // The dictionary is cleared only after the file has loaded. Parse errors before
                 // this point keep the old settings, but an error inside the loop leaves them
                 // partly filled.
                 amaRemoteConfigDic.Clear();
-                foreach (XmlNode n in aNodeL)
+                foreach (XmlNode n in settingNodes)
                 {
                     // Each setting needs a name attribute and a child node, and a repeated name
                     // throws on Add; either case ends up in the catch.

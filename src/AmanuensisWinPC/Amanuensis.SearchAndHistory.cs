@@ -44,9 +44,7 @@ namespace AmanuensisWinPC
                 range.ClearStyle(highlightStyle);
                 foreach (Tuple<Place, Place> t in rangesList)
                 {
-                    var p1 = new FastColoredTextBoxNS.Place(t.Item1.iChar, t.Item1.iLine);
-                    var p2 = new FastColoredTextBoxNS.Place(t.Item2.iChar, t.Item2.iLine);
-                    var singleRange = new FastColoredTextBoxNS.Range(tb, p1, p2);
+                    var singleRange = new FastColoredTextBoxNS.Range(tb, t.Item1, t.Item2);
                     singleRange.SetStyle(highlightStyle);
                 }
                 // The header style is applied after the highlight style, using the box's own
@@ -374,7 +372,7 @@ namespace AmanuensisWinPC
                     HSFctbBook.UpdateScrollbars();
                 }
                 LogLocationDifference(HSSearchOut.GetPlaceMiddle(HSSearchOut), hist.HistorySearchWindowMiddleLine, hist.HistorySearchWindowMiddleChar);
-                // in the Hebrew Strong tab, there is no parallel visibility of search result and book, so no logging of the Diff
+                // in the Heumann-Seckel tab, there is no parallel visibility of search result and book, so no logging of the Diff
 
                 tabControlHS.SelectedIndex = hist.HistorySelectedTabIndex;
                 Application.DoEvents();
@@ -460,16 +458,16 @@ namespace AmanuensisWinPC
                 // A null or empty search string always leads to the book tab.
                 if (!string.IsNullOrEmpty(hist.SearchString) && hist.SearchString == textBoxSearchHS.Text.Trim())
                 {
-                    this.tabControlHS.SelectedIndex = 0;
-                    HSSearchOut.Navigate((int)hist.clickPlace.iLine);
+                    this.tabControlHS.SelectedIndex = TAB_HS_SEARCH_INDEX;
+                    HSSearchOut.Navigate(hist.clickPlace.iLine);
                     HSSearchOut.Focus();
                     HSSearchOut.ClearWordMarkers();
                     HSSearchOut._SelectLinkOnPlace(hist.clickPlace);
                 }
                 else 
                 {
-                    tabControlHS.SelectedIndex = 1;
-                    HSFctbBook.Navigate((int)hist.clickPlace.iLine);
+                    tabControlHS.SelectedIndex = TAB_HS_INDEX;
+                    HSFctbBook.Navigate(hist.clickPlace.iLine);
                     HSFctbBook.Focus();
                     HSFctbBook.ClearWordMarkers();
                     HSFctbBook.SelectLinkOnPlace(hist.clickPlace);
@@ -550,7 +548,7 @@ namespace AmanuensisWinPC
 
             HSFctbBook.Bookmarks.Clear();
             HSFctbBook.ClearWordMarkers();
-            tabControlHS.SelectedIndex = 0;
+            tabControlHS.SelectedIndex = TAB_HS_SEARCH_INDEX;
             HSSearchOut._FormatHS();
             HSSearchOut.Focus();
             this.Cursor = Cursors.Default;
@@ -590,7 +588,7 @@ namespace AmanuensisWinPC
             
             fctbBook.Bookmarks.Clear();
             fctbBook.ClearWordMarkers(highlightStyle);
-            tabControlRomtext.SelectedIndex = 0;
+            tabControlRomtext.SelectedIndex = TAB_ROMETEXT_SEARCH_INDEX;
             newSearchOut.Focus();
             this.Cursor = Cursors.Default;
             System.Diagnostics.Trace.WriteLine($"Click-Method runtime with output of results: {myWatch.ElapsedMilliseconds}");
@@ -630,7 +628,7 @@ namespace AmanuensisWinPC
             }
             this.Cursor = Cursors.WaitCursor;
             newSearchOut.Clear();
-            tabControlRomtext.SelectedIndex = 0;
+            tabControlRomtext.SelectedIndex = TAB_ROMETEXT_SEARCH_INDEX;
             logic.SearchRegularExpression(ref logic.romtextBook, searchString, LanguageType.Latin);
             OutputIndices(ref logic.romtextBook);
             this.Cursor = Cursors.Default;
@@ -648,7 +646,6 @@ namespace AmanuensisWinPC
             {
                 m_bLayoutCalled = true;
                 //close the splash screen and return focus to the main Form
-                DateTime myNow = DateTime.Now;
 
                 this.Activate();
                 SplashScreen.CloseForm();
@@ -723,7 +720,7 @@ namespace AmanuensisWinPC
 		fctbBook.bookLocation.DoVisible();
             // The book tab is selected and DoEvents lets it lay out before the highlighting uses
             // the bookmark's visible range.
-            tabControlRomtext.SelectedIndex = 1;
+            tabControlRomtext.SelectedIndex = TAB_ROMETEXT_CONTEXT_INDEX;
             Application.DoEvents();
 	ResetHighlightingAtBookmarkLocation(chapter);
             // Collapsing the selection removes the word selection that the double-click made.
@@ -753,7 +750,7 @@ namespace AmanuensisWinPC
             fctbBook.bookLocation = new FastColoredTextBoxNS.Bookmark(fctbBook, "jump", lineinBook);
             fctbBook.Bookmarks.Add(fctbBook.bookLocation);
             fctbBook.bookLocation.DoVisible();
-            tabControlRomtext.SelectedIndex = 1;
+            tabControlRomtext.SelectedIndex = TAB_ROMETEXT_CONTEXT_INDEX;
             Application.DoEvents();
 	    ResetHighlightingAtBookmarkLocation(chapter);
             newSearchDigestOut.Selection.Start = newSearchDigestOut.Selection.End;

@@ -196,10 +196,10 @@ namespace AmanuensisWinPC
             // language combo box from logic.suppLang.
             LoadGUIStrings(false);
 
-            // Index 1 opens the context tab in the corpus view (TAB_ROMETEXT_CONTEXT_INDEX) and
-            // the book tab in the dictionary view (TAB_HS_INDEX), not the search result tabs.
-            tabControlRomtext.SelectedIndex = 1;
-            tabControlHS.SelectedIndex = 1;
+            // The context tab opens in the corpus view and the book tab in
+            // the dictionary view, not the search result tabs.
+            tabControlRomtext.SelectedIndex = TAB_ROMETEXT_CONTEXT_INDEX;
+            tabControlHS.SelectedIndex = TAB_HS_INDEX;
             
             // Each box registers the highlight style before the header style. Keep this order
             // identical in every box, because the registration order fixes each style's index
@@ -257,7 +257,7 @@ namespace AmanuensisWinPC
             string lastSegment = uri.Segments.Last();
             string configFile = Path.Combine(AmanuensisLogic.AmanuensisPath, lastSegment);
 
-            // check if the config ini for the AmanuensisRemoteUpdateUR exists
+            // check if the config ini for the AmanuensisRemoteUpdateURL exists
             if (AmaReadConfigFile(configFile))
             {
                 // set the lemmatizer for the service 
