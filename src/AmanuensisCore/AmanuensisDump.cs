@@ -67,13 +67,11 @@ namespace AmanuensisCore
                 // the next indented line be measured against level 0.
                 prevlevel = level;
                 level = 0;
-                if (AmanuensisParser.LemmasRangesList.TryGetValue(i, out List<Tuple<int, int>>? lem) && lem.Count > 0)
+                if (AmanuensisParser.LemmasRangesList.TryGetValue(i, out List<Tuple<int, int>>? lemma) && lemma.Count > 0)
                 {
-                    List<Tuple<int, int>> lemma = lem;
                     string text = book[i].Body;
                     string word;
-                    var begin = lemma[0].Item1;
-                    word = text[begin..lemma[0].Item2];
+                    word = text[lemma[0].Item1..lemma[0].Item2];
                     // Only a range starting at column 0 whose text begins with an uppercase letter
                     // opens a new entry heading. Other entry ranges leave the current heading in
                     // place.
@@ -173,12 +171,10 @@ namespace AmanuensisCore
 
             for (int i = 0; i < book.Count; i++)
             {
-                if (AmanuensisParser.LemmasRangesList.TryGetValue(i, out List<Tuple<int, int>>? lem) && lem.Count > 0)
+                if (AmanuensisParser.LemmasRangesList.TryGetValue(i, out List<Tuple<int, int>>? lemma) && lemma.Count > 0)
                 {
-                    List<Tuple<int, int>> lemma = lem;
                     string text = book[i].Body;
-                    var begin = lemma[0].Item1;
-                    lemmaName = text[begin..lemma[0].Item2];
+                    lemmaName = text[lemma[0].Item1..lemma[0].Item2];
                     title = true;
                 }
 
@@ -192,8 +188,7 @@ namespace AmanuensisCore
                         foreach (Tuple<int, int> f in AmanuensisParser.ForwardersRangesList[i])
                         {
                             string text = book[i].Body;
-                            var begin = f.Item1;
-                            string fwd = text[begin..f.Item2].Trim();
+                            string fwd = text[f.Item1..f.Item2].Trim();
                             if (fwd.Contains(' '))
                             {
                                 // Only the first word of a multi-word target is looked up.
@@ -302,12 +297,10 @@ namespace AmanuensisCore
 
             for (int i = 0; i < book.Count; i++)
             {
-                if (AmanuensisParser.LemmasRangesList.TryGetValue(i, out List<Tuple<int, int>>? lem) && lem.Count > 0)
+                if (AmanuensisParser.LemmasRangesList.TryGetValue(i, out List<Tuple<int, int>>? lemma) && lemma.Count > 0)
                 {
-                    List<Tuple<int, int>> lemma = lem;
                     string text = book[i].Body;
-                    var begin = lemma[0].Item1;
-                    lemmaName = text[begin..lemma[0].Item2];
+                    lemmaName = text[lemma[0].Item1..lemma[0].Item2];
                     title = true;
                 }
 
@@ -318,8 +311,7 @@ namespace AmanuensisCore
                         foreach (Tuple<int, int> f in AmanuensisParser.SdwForwardersRangesList[i])
                         {
                             string text = book[i].Body;
-                            var begin = f.Item1;
-                            string key = text[begin..f.Item2].Trim();
+                            string key = text[f.Item1..f.Item2].Trim();
                             // The indexer throws when no entry exists for this position. The catch
                             // below then logs an error and skips the rest of the line's
                             // forwarders.
@@ -414,38 +406,36 @@ namespace AmanuensisCore
 
             if (string.IsNullOrEmpty(theProperties.DumpRefLinksMask)) return;
 
-            List<string> fwdsLink = new();
+            List<string> refLinks = new();
             string lemmaName = string.Empty;
 
             using StreamWriter logStream = new(new FileStream(logFile, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None));
 
             for (int i = 0; i < book.Count; i++)
             {
-                fwdsLink.Clear();
-                if (AmanuensisParser.LemmasRangesList.TryGetValue(i, out List<Tuple<int, int>>? lem) && lem.Count > 0)
+                refLinks.Clear();
+                if (AmanuensisParser.LemmasRangesList.TryGetValue(i, out List<Tuple<int, int>>? lemma) && lemma.Count > 0)
                 {
-                    List<Tuple<int, int>> lemma = lem;
                     string text = book[i].Body;
                     Tuple<int, int> lemmaRange = lemma[0];
-                    var begin = lemmaRange.Item1;
-                    lemmaName = text[begin..lemmaRange.Item2];
+                    lemmaName = text[lemmaRange.Item1..lemmaRange.Item2];
                 }
 
                 try
                 {
-                    // If this call throws, fwdsLink keeps the cleared list from the top of the
+                    // If this call throws, refLinks keeps the cleared list from the top of the
                     // loop, so the line yields no entries.
-                    fwdsLink = AmanuensisReflinks.GetBadReflinksForLine(i, book[i].Body);
+                    refLinks = AmanuensisReflinks.GetBadReflinksForLine(i, book[i].Body);
                 }
                 catch (Exception exc)
                 {
                     logStream.WriteLine("*** ERROR *** " + exc.Message);
                 }
 
-                if (fwdsLink.Count > 0)
+                if (refLinks.Count > 0)
                 {
                     bool title1 = true;
-                    foreach (string badlink in fwdsLink)
+                    foreach (string badlink in refLinks)
                     {
                         // The mask is treated as a regular expression, case-sensitive and
                         // unanchored, so it matches anywhere in the link.
@@ -602,38 +592,36 @@ namespace AmanuensisCore
 
             if (string.IsNullOrEmpty(theProperties.DumpRefLinksMask)) return;
 
-            List<string> fwdsLink = new();
+            List<string> refLinks = new();
             string lemmaName = string.Empty;
 
             using StreamWriter logStream = new(new FileStream(logFile, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None));
 
             for (int i = 0; i < book.Count; i++)
             {
-                fwdsLink.Clear();
-                if (AmanuensisParser.LemmasRangesList.TryGetValue(i, out List<Tuple<int, int>>? lem) && lem.Count > 0)
+                refLinks.Clear();
+                if (AmanuensisParser.LemmasRangesList.TryGetValue(i, out List<Tuple<int, int>>? lemma) && lemma.Count > 0)
                 {
-                    List<Tuple<int, int>> lemma = lem;
                     string text = book[i].Body;
                     Tuple<int, int> lemmaRange = lemma[0];
-                    var begin = lemmaRange.Item1;
-                    lemmaName = text[begin..lemmaRange.Item2];
+                    lemmaName = text[lemmaRange.Item1..lemmaRange.Item2];
                 }
 
                 try
                 {
-                    fwdsLink = AmanuensisReflinks.GetReflinksForLine(i, book[i].Body);
+                    refLinks = AmanuensisReflinks.GetReflinksForLine(i, book[i].Body);
                 }
                 catch (Exception exc)
                 {
                     logStream.WriteLine("*** ERROR *** " + exc.Message);
                 }
 
-                if (fwdsLink.Count > 0)
+                if (refLinks.Count > 0)
                 {
                     string txt = string.Empty;
                     string key = string.Empty;
                     bool title1 = true;
-                    foreach (string reflink in fwdsLink)
+                    foreach (string reflink in refLinks)
                     {
                         if (Regex.Match(reflink, theProperties.DumpRefLinksMask).Success)
                         {
@@ -726,11 +714,11 @@ namespace AmanuensisCore
 
             for (int l = 0; l < lines.Length; l++)
             {
-                foreach (Match match in rLemma.Matches(lines[l]).Cast<Match>())
+                foreach (Match match in rLemma.Matches(lines[l]))
                 {
                     lemmas.Add(match.Groups[1].Value.Trim().ToLower());
                 }
-                foreach (Match match in rSublemma.Matches(lines[l]).Cast<Match>())
+                foreach (Match match in rSublemma.Matches(lines[l]))
                 {
                     sublemmas.Add(match.Groups[1].Value.Trim().ToLower());
                 }
@@ -797,7 +785,7 @@ namespace AmanuensisCore
                 var nOpeningTag = lines[l].Count(f => f == '<');
                 var nClosingTag = lines[l].Count(f => f == '>');
                 // Counts "</" substrings, so each closing tag counts once.
-                var nEmptyTag = lines[l].Count("</");
+                var nEndTag = lines[l].Count("</");
                 if (nOpeningTag != nClosingTag)
                 {
                     logStream.WriteLine($"Line {l + 1}, number of < and > are differents.");
@@ -805,7 +793,7 @@ namespace AmanuensisCore
                 // Every closing tag is assumed to pair with one opening tag, so the '<' count
                 // should be twice the "</" count. Three '<' with one "</" gives 3/2 = 1, which
                 // passes, because integer division rounds down.
-                if (nOpeningTag / 2 != nEmptyTag)
+                if (nOpeningTag / 2 != nEndTag)
                 {
                     logStream.WriteLine($"Line {l + 1}, number of opening < and closing /> are differents.");
                 }

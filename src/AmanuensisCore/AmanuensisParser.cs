@@ -86,7 +86,7 @@ namespace AmanuensisCore
         /// </summary>              
 
         public static readonly TextStyle blueBoldStyle   = new TextStyle(new SolidBrush(Color.Blue), new SolidBrush(Color.FromArgb(150, Color.FromArgb(16643558))), FontStyle.Bold);
-        public static readonly TextStyle blueItalicStyle = new TextStyle(new SolidBrush(Color.Blue), new SolidBrush(Color.FromArgb(150, Color.FromArgb(16643558))), FontStyle.Underline);
+        public static readonly TextStyle blueUnderlineStyle = new TextStyle(new SolidBrush(Color.Blue), new SolidBrush(Color.FromArgb(150, Color.FromArgb(16643558))), FontStyle.Underline);
 
         public static readonly TextStyle badReferencesStyle     = new TextStyle(new SolidBrush(Color.Black), new SolidBrush(Color.FromArgb(150, Color.FromArgb( 0xfee8ec))), FontStyle.Regular);
         public static readonly TextStyle latinStyle     = new TextStyle(new SolidBrush(Color.Black), new SolidBrush(Color.FromArgb(150, Color.FromArgb(16643576))), FontStyle.Italic);
@@ -194,13 +194,13 @@ namespace AmanuensisCore
             File.WriteAllText(cacheDirectory + "\\HSTextFile.json", JsonConvert.SerializeObject(AmanuensisLogic.HSTextFile));
         }
 
-        public static bool HasWritePermission(string tempfilepath)
+        public static bool HasWritePermission(string directoryPath)
         {
             try
             {
                 // Null path means the current directory. Only an access-denied error counts as no
                 // permission; other IO errors propagate.
-                string testFile = Path.Combine(tempfilepath ?? string.Empty, "Amanuensis_test.log");
+                string testFile = Path.Combine(directoryPath ?? string.Empty, "Amanuensis_test.log");
                 File.Create(testFile).Close();
                 File.Delete(testFile);
             }
@@ -350,15 +350,15 @@ namespace AmanuensisCore
         {
             bool success;
             // Invalid bytes read or written become "%" instead of throwing.
-            Encoding utf8NoBomWithExceptionEncoding = UTF8Encoding.GetEncoding("utf-8",
+            Encoding utf8PercentFallbackEncoding = UTF8Encoding.GetEncoding("utf-8",
                                                                                new EncoderReplacementFallback("%"),
                                                                                new DecoderReplacementFallback("%"));
             try
             {
                 success = true;
-                string workingstring = DecodeBetacode(File.ReadAllText(targetFilename, utf8NoBomWithExceptionEncoding), ignoreXmlTags);
+                string workingstring = DecodeBetacode(File.ReadAllText(targetFilename, utf8PercentFallbackEncoding), ignoreXmlTags);
 
-                File.WriteAllText(targetFilename, workingstring, utf8NoBomWithExceptionEncoding);
+                File.WriteAllText(targetFilename, workingstring, utf8PercentFallbackEncoding);
                 
             }
             catch (Exception ex)
@@ -467,16 +467,16 @@ namespace AmanuensisCore
         internal static bool RemoveXmlPartsFromFile(string targetFilename)
         {
             bool success;
-            Encoding utf8NoBomWithExceptionEncoding = UTF8Encoding.GetEncoding("utf-8",
+            Encoding utf8PercentFallbackEncoding = UTF8Encoding.GetEncoding("utf-8",
                                                                                new EncoderReplacementFallback("%"),
                                                                                new DecoderReplacementFallback("%"));
             try
             {
                 success = true;
                 string workingstring = RemoveXmlParts(File.ReadAllText(targetFilename, 
-                                                      utf8NoBomWithExceptionEncoding));
+                                                      utf8PercentFallbackEncoding));
 
-                File.WriteAllText(targetFilename, workingstring, utf8NoBomWithExceptionEncoding);
+                File.WriteAllText(targetFilename, workingstring, utf8PercentFallbackEncoding);
             }
             catch (Exception ex)
             {
@@ -529,27 +529,25 @@ namespace AmanuensisCore
         {
             // A leading blank lets each assimilation key match at the start of a word only,
             // including the first word; it is removed again below.
-            string slack = @" " + str;
+            string result = @" " + str;
 
             foreach (string key in AmanuensisLogic.Assimilations.Keys)
             {
                 // The Value is the expression that should be used instead of desired matches.
-                string regexDoppelpunkte = Add_U_V_Handling(@" " + key);
-                slack = Regex.Replace(slack, regexDoppelpunkte, @" " + AmanuensisLogic.Assimilations[key]);
+                string keyPattern = Add_U_V_Handling(@" " + key);
+                result = Regex.Replace(result, keyPattern, @" " + AmanuensisLogic.Assimilations[key]);
             }
 
             // Remove blank space at start ( " "+string )
-            slack = slack.Substring(1, slack.Length - 1);
+            result = result.Substring(1, result.Length - 1);
 
-            return slack;
+            return result;
         }
 
         private static string Add_U_V_Handling(string str)
         {
             // Each u or v matches either letter.
-            string temp = Regex.Replace(str, "[uv]", "[uv]");
-
-            return temp;
+            return Regex.Replace(str, "[uv]", "[uv]");
         }
 
         /// <summary>
@@ -579,18 +577,18 @@ namespace AmanuensisCore
                 return @"\ ";
             }
 
-            string leftBoundary = string.Empty;
-            string rightBoundary = string.Empty;
+            string endBoundary = string.Empty;
+            string startBoundary = string.Empty;
             // Check at the end of the search input string, wether there is any letter or "*" (allowing this for searching end)
             if (Regex.Match(pattern.Substring(pattern.Length - 1, 1), @"[?\w]").Success)
             {
                 // Assign boundary (preventing that "%%) &&23822:4????" is matched side by side
-                leftBoundary = @"\b";
+                endBoundary = @"\b";
             }
 
             if (Regex.Match(pattern.Substring(0, 1), @"[?\w]").Success)
             {
-                rightBoundary = @"\b";
+                startBoundary = @"\b";
             }
 
             // This will be appended and prechanged later in this method
@@ -603,7 +601,7 @@ namespace AmanuensisCore
             string result = Regex.Escape(InsertBlanks(pattern)).Replace(@"\*\*", ".*?").Replace(@"\*", @"\S*");
             // Kept before endings and assimilations are added, to build the unaccented alternative
             // below.
-            string unAccentedWithLeftRightBoundaries = result;
+            string unAccented = result;
 
             if (languageType == GreekUtilities.LanguageType.Greek)
             {
@@ -622,8 +620,8 @@ namespace AmanuensisCore
                 {
                     // Only this alternative gets the start boundary, so the result begins with
                     // "((\b" and the check below then adds just the end boundary.
-                    unAccentedWithLeftRightBoundaries = rightBoundary + unAccentedWithLeftRightBoundaries.Replace(@"\?", qMark);
-                    result = AddAccentuation(result, unAccentedWithLeftRightBoundaries);
+                    unAccented = startBoundary + unAccented.Replace(@"\?", qMark);
+                    result = AddAccentuation(result, unAccented);
                 }
             }
             else
@@ -636,12 +634,12 @@ namespace AmanuensisCore
             if (result.StartsWith(@"(\b") || result.StartsWith(@"((\b") || result.StartsWith(@"(((\b"))
             {
                 // Do nothing beside adding the boundary at the end
-                result += leftBoundary;
+                result += endBoundary;
             }
             else 
             {
                 // Set word boundaries for whole search expression
-                result = rightBoundary + result + leftBoundary;
+                result = startBoundary + result + endBoundary;
             }
 
             // If any digit may occure left & right of the space, a more
@@ -732,12 +730,12 @@ namespace AmanuensisCore
                 return true;
             }
 
-            var altrBasic = WildcardToRegex(basicForm);
+            var basicFormPattern = WildcardToRegex(basicForm);
             // Iterate over all keys in the verbmap
             foreach (string key in HSVerbsMap.Keys)
             {
                 // Check whether the key matches the basic form pattern.
-                if (Regex.Match(key, altrBasic).Success)
+                if (Regex.Match(key, basicFormPattern).Success)
                 {
                     matchedForm = key;
                     return true;
@@ -755,8 +753,8 @@ namespace AmanuensisCore
         {
             string result = pattern;
             // Add blank spaces before and after each special char to allow instant visualisation inside the searchbar
-            string hslsChars = @"<>()[]{}!§$%&#'_=`´\/|";
-            foreach (char ch in hslsChars)
+            string charsToSurround = @"<>()[]{}!§$%&#'_=`´\/|";
+            foreach (char ch in charsToSurround)
             {
                 string cch = ch.ToString();
                 result = result.Replace(cch, " " + cch + " ");
@@ -1049,7 +1047,7 @@ namespace AmanuensisCore
 
             // Index just past the closing tag: "</" plus name plus ">" is name length + 3, e.g. 8
             // for "</lat>" at closingTagIndex.
-            int dummyCloseIndex = closingTagIndex + tagContent.Length + 3;
+            int afterClosingTagIndex = closingTagIndex + tagContent.Length + 3;
             if (closingTagIndex < closeIndex + 1)
                 return false;
 
@@ -1082,7 +1080,7 @@ namespace AmanuensisCore
                     // level 2 at index 10 starts at 18.
                     xmlTag.iStart = level * 4 + firstCharIndex;
                     xmlTag.iEnd = level * 4 + firstCharIndex + tagValue.Length;
-                    xmlTag.Result = indentSpacesDic[level] + input[0..firstCharIndex] + tagValue + input[dummyCloseIndex..];
+                    xmlTag.Result = indentSpacesDic[level] + input[0..firstCharIndex] + tagValue + input[afterClosingTagIndex..];
                     break;
                 case "ref":
                     string refContent = tagValue;
@@ -1123,7 +1121,7 @@ namespace AmanuensisCore
                                 // the ";" separator placed between labels in Result.
                                 xmlTag.iStart2 = xmlTag.iEnd + 1;
                                 xmlTag.iEnd2 = xmlTag.iStart2 + second.Item2.Length;
-                                xmlTag.Result = input[0..firstCharIndex] + label + ";" + second.Item2 + input[dummyCloseIndex..];
+                                xmlTag.Result = input[0..firstCharIndex] + label + ";" + second.Item2 + input[afterClosingTagIndex..];
                                 // Break here leaves the switch, skipping the shared single-link
                                 // handling below; when the first part fails the code falls through
                                 // to it with an empty link.
@@ -1154,7 +1152,7 @@ namespace AmanuensisCore
                                     xmlTag.iEnd2 = xmlTag.iStart2 + second.Item2.Length;
                                     xmlTag.iStart3 = xmlTag.iEnd2 + 1;
                                     xmlTag.iEnd3 = xmlTag.iStart3 + third.Item2.Length;
-                                    xmlTag.Result = input[0..firstCharIndex] + label + ";" + second.Item2 + ";" + third.Item2 + input[dummyCloseIndex..];
+                                    xmlTag.Result = input[0..firstCharIndex] + label + ";" + second.Item2 + ";" + third.Item2 + input[afterClosingTagIndex..];
                                     break;
                                 }
                             }
@@ -1181,7 +1179,7 @@ namespace AmanuensisCore
                         xmlTag.IsOnError = !isProcessed;
                         xmlTag.iStart = firstCharIndex;
                         xmlTag.iEnd = xmlTag.iStart + tagValue.Length;
-                        xmlTag.Result = input[0..firstCharIndex] + tagValue + displayedText + input[dummyCloseIndex..];
+                        xmlTag.Result = input[0..firstCharIndex] + tagValue + displayedText + input[afterClosingTagIndex..];
                     }
                     else if (AmanuensisReflinks.TransformRefLinkWithLabel(refContent, out refLinkText, out label, out string refLinkText2, out string label2, out char charDelim))
                     {
@@ -1195,7 +1193,7 @@ namespace AmanuensisCore
                         xmlTag.iEnd = xmlTag.iStart + label.Length;
                         xmlTag.iStart2 = xmlTag.iEnd + 1;
                         xmlTag.iEnd2 = xmlTag.iStart2 + label2.Length;
-                        xmlTag.Result = input[0..firstCharIndex] + tagValue + input[dummyCloseIndex..];
+                        xmlTag.Result = input[0..firstCharIndex] + tagValue + input[afterClosingTagIndex..];
                     }
                     else if (AmanuensisReflinks.TransformRefLinkWithLabel(refContent, out refLinkText, out label, out refLinkText2, out label2, out string refLinkText3, out string label3))
                     {
@@ -1209,7 +1207,7 @@ namespace AmanuensisCore
                         xmlTag.iEnd2 = xmlTag.iStart2 + label2.Length;
                         xmlTag.iStart3 = xmlTag.iEnd2 + 1;
                         xmlTag.iEnd3 = xmlTag.iStart3 + label3.Length;
-                        xmlTag.Result = input[0..firstCharIndex] + label + ";" + label2 + ";" + label3 + input[dummyCloseIndex..];
+                        xmlTag.Result = input[0..firstCharIndex] + label + ";" + label2 + ";" + label3 + input[afterClosingTagIndex..];
                     }
                     else if (AmanuensisReflinks.TransformRefLinkWithLabel(refContent, out refLinkText, out label, out refLinkText2, out label2, out string refLinkText3bis, out string label3bis, out string refLinkText4, out string label4))
                     {
@@ -1226,7 +1224,7 @@ namespace AmanuensisCore
                         xmlTag.iEnd3 = xmlTag.iStart3 + label3bis.Length;
                         xmlTag.iStart4 = xmlTag.iEnd3 + 1;
                         xmlTag.iEnd4 = xmlTag.iStart4 + label4.Length;
-                        xmlTag.Result = input[0..firstCharIndex] + label + ";" + label2 + ";" + label3bis + ";" + label4 + input[dummyCloseIndex..];
+                        xmlTag.Result = input[0..firstCharIndex] + label + ";" + label2 + ";" + label3bis + ";" + label4 + input[afterClosingTagIndex..];
                     }
                     else if (AmanuensisReflinks.TransformRefLinkWithLabel(refContent, out refLinkText, out label, out refLinkText2, out label2, out string refLinkText3terms, out string label3terms, out string refLinkText4terms, out string label4terms, out string refLinkText5terms, out string label5terms))
                     {
@@ -1246,7 +1244,7 @@ namespace AmanuensisCore
                         xmlTag.iEnd4 = xmlTag.iStart4 + label4terms.Length;
                         xmlTag.iStart5 = xmlTag.iEnd4 + 1;
                         xmlTag.iEnd5 = xmlTag.iStart5 + label5terms.Length;
-                        xmlTag.Result = input[0..firstCharIndex] + label + ";" + label2 + ";" + label3terms + ";" + label4terms + ";" + label5terms + input[dummyCloseIndex..];
+                        xmlTag.Result = input[0..firstCharIndex] + label + ";" + label2 + ";" + label3terms + ";" + label4terms + ";" + label5terms + input[afterClosingTagIndex..];
                     }
                     else
                     {
@@ -1255,14 +1253,14 @@ namespace AmanuensisCore
                         xmlTag.IsOnError = true;
                         xmlTag.iStart = firstCharIndex;
                         xmlTag.iEnd = xmlTag.iStart + refContent.Length;
-                        xmlTag.Result = input[0..firstCharIndex] + refContent + input[dummyCloseIndex..];
+                        xmlTag.Result = input[0..firstCharIndex] + refContent + input[afterClosingTagIndex..];
                     }
                     break;
                 default:
                     // Other tags only lose their markup; the range covers the inner text.
                     xmlTag.iStart = firstCharIndex;
                     xmlTag.iEnd = firstCharIndex + tagValue.Length;
-                    xmlTag.Result = input[0..firstCharIndex] + tagValue + input[dummyCloseIndex..];
+                    xmlTag.Result = input[0..firstCharIndex] + tagValue + input[afterClosingTagIndex..];
                     break;
             }
 
@@ -1344,17 +1342,16 @@ namespace AmanuensisCore
 
                             if (xmlTag.Param1Name == "target")
                             {
-                                string key1 = xmlTag.Param1Value;
+                                string targetLemma = xmlTag.Param1Value;
                                 // Key combines shown text, line number and start offset, so the
                                 // same sdw text at two places in the lexicon keeps two separate
                                 // entries.
                                 string key2 = $"{xmlTag.Value}#{lNumber}#{xmlTag.iStart}";
-                                HSLineSdwLemmaDic[key2] = key1;
+                                HSLineSdwLemmaDic[key2] = targetLemma;
 
                                 if (xmlTag.Param2Name == "level")
                                 {
-                                    string value1 = xmlTag.Param2Value;
-                                    HSForwarderLineToLevelDic[key2] = value1;
+                                    HSForwarderLineToLevelDic[key2] = xmlTag.Param2Value;
                                 }
                             }
 
@@ -1428,14 +1425,14 @@ namespace AmanuensisCore
                                 // lemmas appear in the lexicon in sorted order.
                                 HSLemmasKeysList.Add(key);
 
-                                string sTemp = NormalizeLemma(key);
-                                HSCleanLemmasKeysList.Add(sTemp);
+                                string normalizedKey = NormalizeLemma(key);
+                                HSCleanLemmasKeysList.Add(normalizedKey);
                                 // The reverse map is filled only when normalization actually
                                 // changed the key, e.g. when diacritics or punctuation were
                                 // removed.
-                                if (key != sTemp)
+                                if (key != normalizedKey)
                                 {
-                                    HSLemmaFromNormalizedDic[sTemp] = key;
+                                    HSLemmaFromNormalizedDic[normalizedKey] = key;
                                 }
                             }
                             break;
@@ -1453,16 +1450,16 @@ namespace AmanuensisCore
 
                                 // For the level dictionary, we only want the head words before blank spaces
                                 // Ex: "αἴτιος (level 0)" where we only want "αἴτιος"
-                                string testVal = xmlTag.Value;
+                                string headWord = xmlTag.Value;
                                 // Only the first word of the forwarder text is used as the key,
                                 // e.g. "αἴτιος (level 0)" gives "αἴτιος".
-                                if (testVal.Contains(' '))
+                                if (headWord.Contains(' '))
                                 {
-                                    testVal = testVal.Split(' ')[0];
+                                    headWord = headWord.Split(' ')[0];
                                 }
 
                                 string forwarderKey;
-                                forwarderKey = testVal;
+                                forwarderKey = headWord;
                                 forwarderKey = char.ToUpper(forwarderKey[0]) + forwarderKey[1..];
                                 // Key is word, line and start offset, matching the layout of the
                                 // sdw keys so both share HSForwarderLineToLevelDic.

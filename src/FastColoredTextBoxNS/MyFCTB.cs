@@ -729,10 +729,10 @@ namespace FastColoredTextBoxNS
         {
             FormatHS(ref AmanuensisParser.LemmasRangesList, AmanuensisParser.blueBoldStyle);
             FormatHS(ref AmanuensisParser.LevelsRangesList, AmanuensisParser.blueBoldStyle);
-            FormatHS(ref AmanuensisParser.ReferencesRangesList, AmanuensisParser.blueItalicStyle);
+            FormatHS(ref AmanuensisParser.ReferencesRangesList, AmanuensisParser.blueUnderlineStyle);
             FormatHS(ref AmanuensisParser.BadReferencesRangesList, AmanuensisParser.badReferencesStyle);
-            FormatHS(ref AmanuensisParser.ForwardersRangesList, AmanuensisParser.blueItalicStyle);
-            FormatHS(ref AmanuensisParser.SdwForwardersRangesList, AmanuensisParser.blueItalicStyle);
+            FormatHS(ref AmanuensisParser.ForwardersRangesList, AmanuensisParser.blueUnderlineStyle);
+            FormatHS(ref AmanuensisParser.SdwForwardersRangesList, AmanuensisParser.blueUnderlineStyle);
             FormatHS(ref AmanuensisParser.LatinRangesList, AmanuensisParser.latinStyle);
             FormatHS(ref AmanuensisParser.TranslationRangesList, AmanuensisParser.translationStyle);
         }
@@ -897,10 +897,10 @@ namespace FastColoredTextBoxNS
             FormatHS(ref AmanuensisParser._SearchTitlesRangesList, AmanuensisParser.blueBoldStyle);
             FormatHS(ref AmanuensisParser._LemmasRangesList, AmanuensisParser.blueBoldStyle);
             FormatHS(ref AmanuensisParser._LevelsRangesList, AmanuensisParser.blueBoldStyle);
-            FormatHS(ref AmanuensisParser._ReferencesRangesList, AmanuensisParser.blueItalicStyle);
+            FormatHS(ref AmanuensisParser._ReferencesRangesList, AmanuensisParser.blueUnderlineStyle);
             FormatHS(ref AmanuensisParser._BadReferencesRangesList, AmanuensisParser.badReferencesStyle);
-            FormatHS(ref AmanuensisParser._ForwardersRangesList, AmanuensisParser.blueItalicStyle);
-            FormatHS(ref AmanuensisParser._SdwForwardersRangesList, AmanuensisParser.blueItalicStyle);
+            FormatHS(ref AmanuensisParser._ForwardersRangesList, AmanuensisParser.blueUnderlineStyle);
+            FormatHS(ref AmanuensisParser._SdwForwardersRangesList, AmanuensisParser.blueUnderlineStyle);
             FormatHS(ref AmanuensisParser._LatinRangesList, AmanuensisParser.latinStyle);
             FormatHS(ref AmanuensisParser._TranslationRangesList, AmanuensisParser.translationStyle);
         }
