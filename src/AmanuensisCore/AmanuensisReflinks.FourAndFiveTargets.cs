@@ -32,14 +32,14 @@ namespace AmanuensisCore
             reflink = reflink.Trim();
             Match match;
             // first replace all found keys in the reflink by the uniform key value of the parameter substArray
-            foreach (string stred in substArrayKeys)
+            foreach (string key in substArrayKeys)
             {
                 // The keys are applied in the order of substArrayKeys, and each replacement works
                 // on the output of the ones before it. Reordering the keys or adding a key that
                 // contains another key can change which later keys still match.
-                if (reflink.Contains(stred, StringComparison.CurrentCulture))
+                if (reflink.Contains(key, StringComparison.CurrentCulture))
                 {
-                    reflink = reflink.Replace(stred, substArray[stred].Item1);
+                    reflink = reflink.Replace(key, substArray[key].Item1);
                 }
             }
             // l. 1. 2. 3. 4. 5 C. 1, 2 (very rare citation)
@@ -104,21 +104,21 @@ namespace AmanuensisCore
             {
                 // The book is emitted as an integer, so "I" appears as 1 in both target and label.
                 // These sources have no law/paragraph pair, only book and number.
-                int root = ParseRoman(match.Groups[2].Value.ToCharArray());
+                int book = ParseRoman(match.Groups[2].Value.ToCharArray());
                 // Example: "Gai. I, 1. 2. 3. 4. 5." gives "Gai. 1, 1" through "Gai. 1, 5" and
                 // labels "Gai.1.1" through "Gai.1.5".
-                targetLink1 = $"{match.Groups[1].Value}. {root}, {match.Groups[4].Value}";
-                labelLink1 = $"{match.Groups[1].Value}.{root}.{match.Groups[4].Value}";
+                targetLink1 = $"{match.Groups[1].Value}. {book}, {match.Groups[4].Value}";
+                labelLink1 = $"{match.Groups[1].Value}.{book}.{match.Groups[4].Value}";
 
-                targetLink2 = $"{match.Groups[1].Value}. {root}, {match.Groups[5].Value}";
-                labelLink2 = $"{match.Groups[1].Value}.{root}.{match.Groups[5].Value}";
+                targetLink2 = $"{match.Groups[1].Value}. {book}, {match.Groups[5].Value}";
+                labelLink2 = $"{match.Groups[1].Value}.{book}.{match.Groups[5].Value}";
 
-                targetLink3 = $"{match.Groups[1].Value}. {root}, {match.Groups[6].Value}";
-                labelLink3 = $"{match.Groups[1].Value}.{root}.{match.Groups[6].Value}";
-                targetLink4 = $"{match.Groups[1].Value}. {root}, {match.Groups[7].Value}";
-                labelLink4 = $"{match.Groups[1].Value}.{root}.{match.Groups[7].Value}";
-                targetLink5 = $"{match.Groups[1].Value}. {root}, {match.Groups[8].Value}";
-                labelLink5 = $"{match.Groups[1].Value}.{root}.{match.Groups[8].Value}";
+                targetLink3 = $"{match.Groups[1].Value}. {book}, {match.Groups[6].Value}";
+                labelLink3 = $"{match.Groups[1].Value}.{book}.{match.Groups[6].Value}";
+                targetLink4 = $"{match.Groups[1].Value}. {book}, {match.Groups[7].Value}";
+                labelLink4 = $"{match.Groups[1].Value}.{book}.{match.Groups[7].Value}";
+                targetLink5 = $"{match.Groups[1].Value}. {book}, {match.Groups[8].Value}";
+                labelLink5 = $"{match.Groups[1].Value}.{book}.{match.Groups[8].Value}";
                 return true;
             }
             // On failure every output is null, so callers must check the return value before using
@@ -157,13 +157,13 @@ namespace AmanuensisCore
             reflink = reflink.Trim();
             Match match;
             // first replace all found keys in the reflink by the uniform key value of the parameter substArray
-            foreach (string stred in substArrayKeys)
+            foreach (string key in substArrayKeys)
             {
                 // The substitutions run in the order of substArrayKeys, and later keys see the
                 // text already rewritten by earlier ones.
-                if (reflink.Contains(stred, StringComparison.CurrentCulture))
+                if (reflink.Contains(key, StringComparison.CurrentCulture))
                 {
-                    reflink = reflink.Replace(stred, substArray[stred].Item1);
+                    reflink = reflink.Replace(key, substArray[key].Item1);
                 }
             }
             // l. 5 § 5. 2. 1. 1 C. 1, 20
@@ -236,53 +236,53 @@ namespace AmanuensisCore
             if (match.Success)
             {
                 // For example, "Gai. I, 1. 2. 3. 4." gives "Gai. 1, 1" through "Gai. 1, 4".
-                int root = ParseRoman(match.Groups[2].Value.ToCharArray());
-                targetLink1 = $"{match.Groups[1].Value}. {root}, {match.Groups[4].Value}";
-                labelLink1 = $"{match.Groups[1].Value}.{root}.{match.Groups[4].Value}";
-                targetLink2 = $"{match.Groups[1].Value}. {root}, {match.Groups[5].Value}";
-                labelLink2 = $"{match.Groups[1].Value}.{root}.{match.Groups[5].Value}";
-                targetLink3 = $"{match.Groups[1].Value}. {root}, {match.Groups[6].Value}";
-                labelLink3 = $"{match.Groups[1].Value}.{root}.{match.Groups[6].Value}";
-                targetLink4 = $"{match.Groups[1].Value}. {root}, {match.Groups[7].Value}";
-                labelLink4 = $"{match.Groups[1].Value}.{root}.{match.Groups[7].Value}";
+                int book = ParseRoman(match.Groups[2].Value.ToCharArray());
+                targetLink1 = $"{match.Groups[1].Value}. {book}, {match.Groups[4].Value}";
+                labelLink1 = $"{match.Groups[1].Value}.{book}.{match.Groups[4].Value}";
+                targetLink2 = $"{match.Groups[1].Value}. {book}, {match.Groups[5].Value}";
+                labelLink2 = $"{match.Groups[1].Value}.{book}.{match.Groups[5].Value}";
+                targetLink3 = $"{match.Groups[1].Value}. {book}, {match.Groups[6].Value}";
+                labelLink3 = $"{match.Groups[1].Value}.{book}.{match.Groups[6].Value}";
+                targetLink4 = $"{match.Groups[1].Value}. {book}, {match.Groups[7].Value}";
+                labelLink4 = $"{match.Groups[1].Value}.{book}.{match.Groups[7].Value}";
                 return true;
             }
             // Gai. I, 1. 2. 3. II, 4.
             match = Regex.Match(reflink, @"^(Gai|Coll|Paul)\.? ([IVXLCM]+)(,|\.)? ([0-9]+)\. ([0-9]+)\. ([0-9]+)\. ([IVXLCM]+)(,|\.)? ([0-9]+).?$");
             if (match.Success)
             {
-                int root = ParseRoman(match.Groups[2].Value.ToCharArray());
+                int book = ParseRoman(match.Groups[2].Value.ToCharArray());
                 // For example, "Gai. I, 1. 2. 3. II, 4." gives "Gai. 1, 1", "Gai. 1, 2", "Gai. 1,
                 // 3" and "Gai. 2, 4".
-                int rootTi = ParseRoman(match.Groups[7].Value.ToCharArray());
-                targetLink1 = $"{match.Groups[1].Value}. {root}, {match.Groups[4].Value}";
-                labelLink1 = $"{match.Groups[1].Value}.{root}.{match.Groups[4].Value}";
-                targetLink2 = $"{match.Groups[1].Value}. {root}, {match.Groups[5].Value}";
-                labelLink2 = $"{match.Groups[1].Value}.{root}.{match.Groups[5].Value}";
-                targetLink3 = $"{match.Groups[1].Value}. {root}, {match.Groups[6].Value}";
-                labelLink3 = $"{match.Groups[1].Value}.{root}.{match.Groups[6].Value}";
-                targetLink4 = $"{match.Groups[1].Value}. {rootTi}, {match.Groups[9].Value}";
-                labelLink4 = $"{match.Groups[1].Value}.{rootTi}.{match.Groups[9].Value}";
+                int secondBook = ParseRoman(match.Groups[7].Value.ToCharArray());
+                targetLink1 = $"{match.Groups[1].Value}. {book}, {match.Groups[4].Value}";
+                labelLink1 = $"{match.Groups[1].Value}.{book}.{match.Groups[4].Value}";
+                targetLink2 = $"{match.Groups[1].Value}. {book}, {match.Groups[5].Value}";
+                labelLink2 = $"{match.Groups[1].Value}.{book}.{match.Groups[5].Value}";
+                targetLink3 = $"{match.Groups[1].Value}. {book}, {match.Groups[6].Value}";
+                labelLink3 = $"{match.Groups[1].Value}.{book}.{match.Groups[6].Value}";
+                targetLink4 = $"{match.Groups[1].Value}. {secondBook}, {match.Groups[9].Value}";
+                labelLink4 = $"{match.Groups[1].Value}.{secondBook}.{match.Groups[9].Value}";
                 return true;
             }
             // Gai. I, 1 – 15. 5. 2.
             match = Regex.Match(reflink, @"^(Gai|Coll|Paul)\.? ([IVXLCM]+)(,|\.)? ([0-9]+) ?[-|–|—] ?([0-9]+)\. ([0-9]+)\. ([0-9]+).?$");
             if (match.Success)
             {
-                int root = ParseRoman(match.Groups[2].Value.ToCharArray());
+                int book = ParseRoman(match.Groups[2].Value.ToCharArray());
                 // A range is not expanded. Only its two endpoints become references, so "Gai. I, 1
                 // – 15. 5. 2." gives "Gai. 1, 1", "Gai. 1, 15", "Gai. 1, 5" and "Gai. 1, 2".
-                targetLink1 = $"{match.Groups[1].Value}. {root}, {match.Groups[4].Value}";
-                labelLink1 = $"{match.Groups[1].Value}.{root}.{match.Groups[4].Value}";
+                targetLink1 = $"{match.Groups[1].Value}. {book}, {match.Groups[4].Value}";
+                labelLink1 = $"{match.Groups[1].Value}.{book}.{match.Groups[4].Value}";
 
-                targetLink2 = $"{match.Groups[1].Value}. {root}, {match.Groups[5].Value}";
-                labelLink2 = $"{match.Groups[1].Value}.{root}.{match.Groups[5].Value}";
+                targetLink2 = $"{match.Groups[1].Value}. {book}, {match.Groups[5].Value}";
+                labelLink2 = $"{match.Groups[1].Value}.{book}.{match.Groups[5].Value}";
 
-                targetLink3 = $"{match.Groups[1].Value}. {root}, {match.Groups[6].Value}";
-                labelLink3 = $"{match.Groups[1].Value}.{root}.{match.Groups[6].Value}";
+                targetLink3 = $"{match.Groups[1].Value}. {book}, {match.Groups[6].Value}";
+                labelLink3 = $"{match.Groups[1].Value}.{book}.{match.Groups[6].Value}";
 
-                targetLink4 = $"{match.Groups[1].Value}. {root}, {match.Groups[7].Value}";
-                labelLink4 = $"{match.Groups[1].Value}.{root}.{match.Groups[7].Value}";
+                targetLink4 = $"{match.Groups[1].Value}. {book}, {match.Groups[7].Value}";
+                labelLink4 = $"{match.Groups[1].Value}.{book}.{match.Groups[7].Value}";
                 return true;
             }
             // l. 5 pr. § 5. 2. 1 C. 1, 20

@@ -704,9 +704,9 @@ namespace AmanuensisCore {
                 // ParseArabic gives a string, so the book is inserted as written. Unlike Gai, the
                 // target here has a space rather than a comma before the section and ends in a
                 // period.
-                string file = ParseArabic(x.Groups[2].Value.ToCharArray());
-                targetLink = $"{x.Groups[1].Value}. {file} {x.Groups[4].Value}.";
-                labelLink = $"{x.Groups[1].Value}.{file}.{x.Groups[4].Value}.";
+                string book = ParseArabic(x.Groups[2].Value.ToCharArray());
+                targetLink = $"{x.Groups[1].Value}. {book} {x.Groups[4].Value}.";
+                labelLink = $"{x.Groups[1].Value}.{book}.{x.Groups[4].Value}.";
                 return true;
             }
 
@@ -715,9 +715,9 @@ namespace AmanuensisCore {
                 // The "a" after the book is matched literally outside the group, so "Consult. 8a,
                 // 1" gives book "8" plus the "a" written back on.
                 Match x = Regex.Match(reflink, @"^(Consult)\.? ([0-9IVXLCM]+)a(,|\.)? ([0-9]+).?$");
-                string file = ParseArabic(x.Groups[2].Value.ToCharArray());
-                targetLink = $"{x.Groups[1].Value}. {file}a {x.Groups[4].Value}.";
-                labelLink = $"{x.Groups[1].Value}.{file}a.{x.Groups[4].Value}.";
+                string book = ParseArabic(x.Groups[2].Value.ToCharArray());
+                targetLink = $"{x.Groups[1].Value}. {book}a {x.Groups[4].Value}.";
+                labelLink = $"{x.Groups[1].Value}.{book}a.{x.Groups[4].Value}.";
                 return true;
             }
 
@@ -901,30 +901,30 @@ namespace AmanuensisCore {
                 // Convert.ToInt32 throws OverflowException when the digit run is too long for an
                 // int. This applies to every Convert.ToInt32 call on captured digits below.
                 int titleno = Convert.ToInt32(x.Groups[1].Value);
-                int lemno = Convert.ToInt32(x.Groups[2].Value);
+                int lexno = Convert.ToInt32(x.Groups[2].Value);
                 int capno = Convert.ToInt32(x.Groups[3].Value);
                 // The target and label are built by NovTheodFormat, and its return value is what
                 // this method returns.
-                return NovTheodFormat(titleno, lemno, capno, out targetLink, out labelLink);
+                return NovTheodFormat(titleno, lexno, capno, out targetLink, out labelLink);
             }
 
             // Nov. Theod. II., tit. 15 l. 1 pr. =  Nov. Theod. 15, 1
             if (Regex.Match(reflink, @"^Nov\. Theod\. II\., tit\. ([0-9]+) l\. ([0-9]+) pr\.$").Success) {
                 Match x = Regex.Match(reflink, @"^Nov\. Theod\. II\., tit\. ([0-9]+) l\. ([0-9]+) pr\.$");
                 int titleno = Convert.ToInt32(x.Groups[1].Value);
-                int lemno = Convert.ToInt32(x.Groups[2].Value);
+                int lexno = Convert.ToInt32(x.Groups[2].Value);
                 // pr. is passed as chapter 0.
                 int capno = 0;
-                return NovTheodFormat(titleno, lemno, capno, out targetLink, out labelLink);
+                return NovTheodFormat(titleno, lexno, capno, out targetLink, out labelLink);
             }
 
             // Nov. Theod. II., tit. 15. 1 pr. = Nov. Theod. 15, 1
             if (Regex.Match(reflink, @"^Nov\. Theod\. II\., tit\. ([0-9]+)\. ([0-9]+) pr\.$").Success) {
                 Match x = Regex.Match(reflink, @"^Nov\. Theod\. II\., tit\. ([0-9]+)\. ([0-9]+) pr\.$");
                 int titleno = Convert.ToInt32(x.Groups[1].Value);
-                int lemno = Convert.ToInt32(x.Groups[2].Value);
+                int lexno = Convert.ToInt32(x.Groups[2].Value);
                 int capno = 0;
-                return NovTheodFormat(titleno, lemno, capno, out targetLink, out labelLink);
+                return NovTheodFormat(titleno, lexno, capno, out targetLink, out labelLink);
             }
 
             // Nov. Theod. II., tit. 12 = Nov. Theod. 12
@@ -932,18 +932,18 @@ namespace AmanuensisCore {
                 Match x = Regex.Match(reflink, @"^Nov\. Theod\. II\., tit\. ([0-9]+)\.?$");
                 int titleno = Convert.ToInt32(x.Groups[1].Value);
                 // A title alone is passed with both lex and chapter set to 0.
-                int lemno = 0;
+                int lexno = 0;
                 int capno = 0;
-                return NovTheodFormat(titleno, lemno, capno, out targetLink, out labelLink);
+                return NovTheodFormat(titleno, lexno, capno, out targetLink, out labelLink);
             }
 
             // Nov. Val. III., tit. 3 l. 1 § 1
             if (Regex.Match(reflink, @"^Nov\. (Val|Valent)\. III\., tit\. ([0-9]+) l\. ([0-9]+) § ([0-9]+).?$").Success) {
                 Match x = Regex.Match(reflink, @"^Nov\. (Val|Valent)\. III\., tit\. ([0-9]+) l\. ([0-9]+) § ([0-9]+).?$");
                 int titleno = Convert.ToInt32(x.Groups[2].Value);
-                int lemno = Convert.ToInt32(x.Groups[3].Value);
+                int lexno = Convert.ToInt32(x.Groups[3].Value);
                 int capno = Convert.ToInt32(x.Groups[4].Value);
-                return NovValFormat(titleno, lemno, capno, out targetLink, out labelLink);
+                return NovValFormat(titleno, lexno, capno, out targetLink, out labelLink);
             }
 
             // Nov. Val. III., tit. 3 l. 1 1 
@@ -952,9 +952,9 @@ namespace AmanuensisCore {
                 // follows the lex without "§".
                 Match x = Regex.Match(reflink, @"^Nov\. (Val|Valent)\. III\., tit\. ([0-9]+) l\. ([0-9]+) ([0-9]+).?$");
                 int titleno = Convert.ToInt32(x.Groups[2].Value);
-                int lemno = Convert.ToInt32(x.Groups[3].Value);
+                int lexno = Convert.ToInt32(x.Groups[3].Value);
                 int capno = Convert.ToInt32(x.Groups[4].Value);
-                return NovValFormat(titleno, lemno, capno, out targetLink, out labelLink);
+                return NovValFormat(titleno, lexno, capno, out targetLink, out labelLink);
             }
 
             // Nov. Val. III., tit. 3. l. 1 § 1
@@ -963,29 +963,29 @@ namespace AmanuensisCore {
                 // the first Val. III pattern, which is tried first.
                 Match x = Regex.Match(reflink, @"^Nov\. (Val|Valent)\. III\., tit\. ([0-9]+)\.? l\. ([0-9]+) § ([0-9]+).?$");
                 int titleno = Convert.ToInt32(x.Groups[2].Value);
-                int lemno = Convert.ToInt32(x.Groups[3].Value);
+                int lexno = Convert.ToInt32(x.Groups[3].Value);
                 int capno = Convert.ToInt32(x.Groups[4].Value);
-                return NovValFormat(titleno, lemno, capno, out targetLink, out labelLink);
+                return NovValFormat(titleno, lexno, capno, out targetLink, out labelLink);
             }
 
             // Nov. Val. III., tit. 15 l. 1 pr. = Nov. Val. 15, 1
             if (Regex.Match(reflink, @"^Nov\. (Val|Valent)\. III\., tit\. ([0-9]+) l\. ([0-9]+) pr\.$").Success) {
                 Match x = Regex.Match(reflink, @"^Nov\. (Val|Valent)\. III\., tit\. ([0-9]+) l\. ([0-9]+) pr\.$");
                 int titleno = Convert.ToInt32(x.Groups[2].Value);
-                int lemno = Convert.ToInt32(x.Groups[3].Value);
+                int lexno = Convert.ToInt32(x.Groups[3].Value);
                 // For Val. III, pr. is passed as chapter 0. Where no chapter is given at all, -1
                 // is passed instead, keeping the two cases apart.
                 int capno = 0;
-                return NovValFormat(titleno, lemno, capno, out targetLink, out labelLink);
+                return NovValFormat(titleno, lexno, capno, out targetLink, out labelLink);
             }
 
             // Nov. Val. III., tit. 15 l. 1 = Nov. Val. 15, 1
             if (Regex.Match(reflink, @"^Nov\. (Val|Valent)\. III\., tit\. ([0-9]+) l\. ([0-9]+)\.?$").Success) {
                 Match x = Regex.Match(reflink, @"^Nov\. (Val|Valent)\. III\., tit\. ([0-9]+) l\. ([0-9]+)\.?$");
                 int titleno = Convert.ToInt32(x.Groups[2].Value);
-                int lemno = Convert.ToInt32(x.Groups[3].Value);
+                int lexno = Convert.ToInt32(x.Groups[3].Value);
                 int capno = -1;
-                return NovValFormat(titleno, lemno, capno, out targetLink, out labelLink);
+                return NovValFormat(titleno, lexno, capno, out targetLink, out labelLink);
             }
 
             // Nov. Val. III., tit. 12 § 2
@@ -993,9 +993,9 @@ namespace AmanuensisCore {
                 Match x = Regex.Match(reflink, @"^Nov\. (Val|Valent)\. III\., tit\. ([0-9]+) § ([0-9]+)\.?$");
                 int titleno = Convert.ToInt32(x.Groups[2].Value);
                 // With no "l.", the "§" number is passed in the lex slot and the chapter is -1.
-                int lemno = Convert.ToInt32(x.Groups[3].Value);
+                int lexno = Convert.ToInt32(x.Groups[3].Value);
                 int capno = -1;
-                return NovValFormat(titleno, lemno, capno, out targetLink, out labelLink);
+                return NovValFormat(titleno, lexno, capno, out targetLink, out labelLink);
             }
 
             // Nov. Val. III., tit. 3 = Nov. Val. 3
@@ -1003,9 +1003,9 @@ namespace AmanuensisCore {
                 Match x = Regex.Match(reflink, @"^Nov\. (Val|Valent)\. III\., tit\. ([0-9]+)\.?$");
                 int titleno = Convert.ToInt32(x.Groups[2].Value);
                 // A title alone is passed as lex 0 and chapter -1.
-                int lemno = 0;
+                int lexno = 0;
                 int capno = -1;
-                return NovValFormat(titleno, lemno, capno, out targetLink, out labelLink);
+                return NovValFormat(titleno, lexno, capno, out targetLink, out labelLink);
             }
 
             // Nov. Severi II = Nov. Sev.

@@ -270,18 +270,18 @@ public static partial class AmanuensisReflinks
 		// to 4.
 		if (theMatch.Success)
 		{
-			var fromTL0 = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
-			var toTL0 = AmanuensisReflinks.ParseRoman(theMatch.Groups[5].Value.ToCharArray());
+			var fromBook = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
+			var toBook = AmanuensisReflinks.ParseRoman(theMatch.Groups[5].Value.ToCharArray());
 			// Targets use the work abbreviation as captured, e.g. "Gai", followed by ". ", the
 			// parsed book and the number.
 			targetLink1 =
-				$"{theMatch.Groups[1].Value}. {fromTL0}, {theMatch.Groups[4].Value}";
+				$"{theMatch.Groups[1].Value}. {fromBook}, {theMatch.Groups[4].Value}";
 			labelLink1 =
-				$"{theMatch.Groups[1].Value}.{fromTL0}.{theMatch.Groups[4].Value}";
+				$"{theMatch.Groups[1].Value}.{fromBook}.{theMatch.Groups[4].Value}";
 			targetLink2 =
-				$"{theMatch.Groups[1].Value}. {toTL0}, {theMatch.Groups[7].Value}";
+				$"{theMatch.Groups[1].Value}. {toBook}, {theMatch.Groups[7].Value}";
 			labelLink2 =
-				$"{theMatch.Groups[1].Value}.{toTL0}.{theMatch.Groups[7].Value}";
+				$"{theMatch.Groups[1].Value}.{toBook}.{theMatch.Groups[7].Value}";
 			return true;
 		}
 
@@ -290,16 +290,16 @@ public static partial class AmanuensisReflinks
 			@"^(Ulp)\.? ([0-9IVXLCM]+)(,|\.)? ([0-9]+)\. ([IVXLCM]+)(,|\.)? ([0-9]+).?$"); //Ulp. 1,23. IV,56.
 		if (theMatch.Success)
 		{
-			var fromTL0 = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
-			var toTL0 = AmanuensisReflinks.ParseRoman(theMatch.Groups[5].Value.ToCharArray());
+			var fromBook = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
+			var toBook = AmanuensisReflinks.ParseRoman(theMatch.Groups[5].Value.ToCharArray());
 			targetLink1 =
-				$"Epit. {theMatch.Groups[1].Value}. {fromTL0}, {theMatch.Groups[4].Value}";
+				$"Epit. {theMatch.Groups[1].Value}. {fromBook}, {theMatch.Groups[4].Value}";
 			labelLink1 =
-				$"Epit.{theMatch.Groups[1].Value}.{fromTL0}.{theMatch.Groups[4].Value}";
+				$"Epit.{theMatch.Groups[1].Value}.{fromBook}.{theMatch.Groups[4].Value}";
 			targetLink2 =
-				$"Epit. {theMatch.Groups[1].Value}. {toTL0}, {theMatch.Groups[7].Value}";
+				$"Epit. {theMatch.Groups[1].Value}. {toBook}, {theMatch.Groups[7].Value}";
 			labelLink2 =
-				$"Epit.{theMatch.Groups[1].Value}.{toTL0}.{theMatch.Groups[7].Value}";
+				$"Epit.{theMatch.Groups[1].Value}.{toBook}.{theMatch.Groups[7].Value}";
 			return true;
 		}
 
@@ -310,16 +310,16 @@ public static partial class AmanuensisReflinks
 			@"^(Gai|Coll|Paul)\.? ([0-9IVXLCM]+)(,|\.)? ([0-9]+)\. ([IVXLCM]+)(,|\.)? ([0-9]+) ?([a-z]).?$"); //Paul. 1,23. IV,56b.
 		if (theMatch.Success)
 		{
-			var fromTL0 = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
-			var toTL0 = AmanuensisReflinks.ParseRoman(theMatch.Groups[5].Value.ToCharArray());
+			var fromBook = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
+			var toBook = AmanuensisReflinks.ParseRoman(theMatch.Groups[5].Value.ToCharArray());
 			targetLink1 =
-				$"{theMatch.Groups[1].Value}. {fromTL0}, {theMatch.Groups[4].Value}";
+				$"{theMatch.Groups[1].Value}. {fromBook}, {theMatch.Groups[4].Value}";
 			labelLink1 =
-				$"{theMatch.Groups[1].Value}.{fromTL0}.{theMatch.Groups[4].Value}";
+				$"{theMatch.Groups[1].Value}.{fromBook}.{theMatch.Groups[4].Value}";
 			targetLink2 =
-				$"{theMatch.Groups[1].Value}. {toTL0}, {theMatch.Groups[7].Value}{theMatch.Groups[8].Value}";
+				$"{theMatch.Groups[1].Value}. {toBook}, {theMatch.Groups[7].Value}{theMatch.Groups[8].Value}";
 			labelLink2 =
-				$"{theMatch.Groups[1].Value}.{toTL0}.{theMatch.Groups[7].Value}{theMatch.Groups[8].Value}";
+				$"{theMatch.Groups[1].Value}.{toBook}.{theMatch.Groups[7].Value}{theMatch.Groups[8].Value}";
 			return true;
 		}
 
@@ -329,11 +329,11 @@ public static partial class AmanuensisReflinks
 			@"^(Gai|Coll|Paul)\.? ([IVXLCM]+)(,|\.)? ([0-9]+)\. ([0-9]+).?$"); //Paul. IV,56.7.
 		if (theMatch.Success)
 		{
-			var tlB = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
-			targetLink1 = $"{theMatch.Groups[1].Value}. {tlB}, {theMatch.Groups[4].Value}";
-			labelLink1 = $"{theMatch.Groups[1].Value}.{tlB}.{theMatch.Groups[4].Value}";
-			targetLink2 = $"{theMatch.Groups[1].Value}. {tlB}, {theMatch.Groups[5].Value}";
-			labelLink2 = $"{theMatch.Groups[1].Value}.{tlB}.{theMatch.Groups[5].Value}";
+			var book = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
+			targetLink1 = $"{theMatch.Groups[1].Value}. {book}, {theMatch.Groups[4].Value}";
+			labelLink1 = $"{theMatch.Groups[1].Value}.{book}.{theMatch.Groups[4].Value}";
+			targetLink2 = $"{theMatch.Groups[1].Value}. {book}, {theMatch.Groups[5].Value}";
+			labelLink2 = $"{theMatch.Groups[1].Value}.{book}.{theMatch.Groups[5].Value}";
 			return true;
 		}
 
@@ -341,11 +341,11 @@ public static partial class AmanuensisReflinks
 			@"^(Ulp)\.? ([IVXLCM]+)(,|\.)? ([0-9]+)\. ([0-9]+).?$"); //Ulp. IV,56.7.
 		if (theMatch.Success)
 		{
-			var tlB2 = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
-			targetLink1 = $"Epit. {theMatch.Groups[1].Value}. {tlB2}, {theMatch.Groups[4].Value}";
-			labelLink1 = $"Epit.{theMatch.Groups[1].Value}.{tlB2}.{theMatch.Groups[4].Value}";
-			targetLink2 = $"Epit. {theMatch.Groups[1].Value}. {tlB2}, {theMatch.Groups[5].Value}";
-			labelLink2 = $"Epit.{theMatch.Groups[1].Value}.{tlB2}.{theMatch.Groups[5].Value}";
+			var book = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
+			targetLink1 = $"Epit. {theMatch.Groups[1].Value}. {book}, {theMatch.Groups[4].Value}";
+			labelLink1 = $"Epit.{theMatch.Groups[1].Value}.{book}.{theMatch.Groups[4].Value}";
+			targetLink2 = $"Epit. {theMatch.Groups[1].Value}. {book}, {theMatch.Groups[5].Value}";
+			labelLink2 = $"Epit.{theMatch.Groups[1].Value}.{book}.{theMatch.Groups[5].Value}";
 			return true;
 		}
 
@@ -354,11 +354,11 @@ public static partial class AmanuensisReflinks
 			@"^(Gai|Coll|Paul)\.? ([IVXLCM]+)(,|\.)? ([0-9]+) ?([a-z])(,|\.)? ([0-9]+).?$"); //Paul. IV,56b. 7.
 		if (theMatch.Success)
 		{
-			var tlB3 = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
-			targetLink1 = $"{theMatch.Groups[1].Value}. {tlB3}, {theMatch.Groups[4].Value}{theMatch.Groups[5].Value}";
-			labelLink1 = $"{theMatch.Groups[1].Value}.{tlB3}.{theMatch.Groups[4].Value}{theMatch.Groups[5].Value}";
-			targetLink2 = $"{theMatch.Groups[1].Value}. {tlB3}, {theMatch.Groups[7].Value}";
-			labelLink2 = $"{theMatch.Groups[1].Value}.{tlB3}.{theMatch.Groups[7].Value}";
+			var book = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
+			targetLink1 = $"{theMatch.Groups[1].Value}. {book}, {theMatch.Groups[4].Value}{theMatch.Groups[5].Value}";
+			labelLink1 = $"{theMatch.Groups[1].Value}.{book}.{theMatch.Groups[4].Value}{theMatch.Groups[5].Value}";
+			targetLink2 = $"{theMatch.Groups[1].Value}. {book}, {theMatch.Groups[7].Value}";
+			labelLink2 = $"{theMatch.Groups[1].Value}.{book}.{theMatch.Groups[7].Value}";
 			return true;
 		}
 
@@ -368,11 +368,11 @@ public static partial class AmanuensisReflinks
 			@"^(Gai|Coll|Paul)\.? ([IVXLCM]+)(,|\.)? ([0-9]+) § ([0-9]+)\. ([0-9]+).?$"); //Paul. IV,56 § 4.7.
 		if (theMatch.Success)
 		{
-			var tlD = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
-			targetLink1 = $"{theMatch.Groups[1].Value}. {tlD}, {theMatch.Groups[4].Value}, {theMatch.Groups[5].Value}";
-			labelLink1 = $"{theMatch.Groups[1].Value}.{tlD}.{theMatch.Groups[4].Value}.{theMatch.Groups[5].Value}";
-			targetLink2 = $"{theMatch.Groups[1].Value}. {tlD}, {theMatch.Groups[4].Value}, {theMatch.Groups[6].Value}";
-			labelLink2 = $"{theMatch.Groups[1].Value}.{tlD}.{theMatch.Groups[4].Value}.{theMatch.Groups[6].Value}";
+			var book = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
+			targetLink1 = $"{theMatch.Groups[1].Value}. {book}, {theMatch.Groups[4].Value}, {theMatch.Groups[5].Value}";
+			labelLink1 = $"{theMatch.Groups[1].Value}.{book}.{theMatch.Groups[4].Value}.{theMatch.Groups[5].Value}";
+			targetLink2 = $"{theMatch.Groups[1].Value}. {book}, {theMatch.Groups[4].Value}, {theMatch.Groups[6].Value}";
+			labelLink2 = $"{theMatch.Groups[1].Value}.{book}.{theMatch.Groups[4].Value}.{theMatch.Groups[6].Value}";
 			return true;
 		}
 
@@ -496,15 +496,15 @@ public static partial class AmanuensisReflinks
 			@"^(Gai|Coll|Paul)\.? ([IVXLCM]+)(,|\.)? ([0-9]+) ?[-|–|—] ?([0-9]+).?$"); //Paul. IV,56 - 59.
 		if (theMatch.Success)
 		{
-			var tlF = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
+			var book = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
 			targetLink1 =
-				$"{theMatch.Groups[1].Value}. {tlF}, {theMatch.Groups[4].Value}";
+				$"{theMatch.Groups[1].Value}. {book}, {theMatch.Groups[4].Value}";
 			labelLink1 =
-				$"{theMatch.Groups[1].Value}.{tlF}.{theMatch.Groups[4].Value}";
+				$"{theMatch.Groups[1].Value}.{book}.{theMatch.Groups[4].Value}";
 			targetLink2 =
-				$"{theMatch.Groups[1].Value}. {tlF}, {theMatch.Groups[5].Value}";
+				$"{theMatch.Groups[1].Value}. {book}, {theMatch.Groups[5].Value}";
 			labelLink2 =
-				$"{theMatch.Groups[1].Value}.{tlF}.{theMatch.Groups[5].Value}";
+				$"{theMatch.Groups[1].Value}.{book}.{theMatch.Groups[5].Value}";
 			intervalChar = '—';
 			return true;
 		}
@@ -514,15 +514,15 @@ public static partial class AmanuensisReflinks
 			@"^(Ulp)\.? ([IVXLCM]+)(,|\.)? ([0-9]+) ?[-|–|—] ?([0-9]+).?$"); //Ulp. IV,56 - 59.
 		if (theMatch.Success)
 		{
-			var tlF2 = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
+			var book = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
 			targetLink1 =
-				$"Epit. {theMatch.Groups[1].Value}. {tlF2}, {theMatch.Groups[4].Value}";
+				$"Epit. {theMatch.Groups[1].Value}. {book}, {theMatch.Groups[4].Value}";
 			labelLink1 =
-				$"Epit.{theMatch.Groups[1].Value}.{tlF2}.{theMatch.Groups[4].Value}";
+				$"Epit.{theMatch.Groups[1].Value}.{book}.{theMatch.Groups[4].Value}";
 			targetLink2 =
-				$"Epit. {theMatch.Groups[1].Value}. {tlF2}, {theMatch.Groups[5].Value}";
+				$"Epit. {theMatch.Groups[1].Value}. {book}, {theMatch.Groups[5].Value}";
 			labelLink2 =
-				$"Epit.{theMatch.Groups[1].Value}.{tlF2}.{theMatch.Groups[5].Value}";
+				$"Epit.{theMatch.Groups[1].Value}.{book}.{theMatch.Groups[5].Value}";
 			intervalChar = '—';
 			return true;
 		}
@@ -614,11 +614,11 @@ public static partial class AmanuensisReflinks
 		theMatch = Regex.Match(reflink, @"^Nov\. ([0-9]+) c\. ([0-9]+), ([0-9]+)\.?$"); //Nov. 1 c. 2, 3.
 		if (theMatch.Success)
 		{
-			var fromIN = AmanuensisReflinks.ParseArabic(theMatch.Groups[2].Value.ToCharArray());
-			targetLink1 = "Nov.Iust." + theMatch.Groups[1].Value + " CAPUT " + fromIN;
+			var fromCaput = AmanuensisReflinks.ParseArabic(theMatch.Groups[2].Value.ToCharArray());
+			targetLink1 = "Nov.Iust." + theMatch.Groups[1].Value + " CAPUT " + fromCaput;
 			labelLink1 = "Nov.Iust." + theMatch.Groups[1].Value + "." + theMatch.Groups[2].Value;
-			var toIN = AmanuensisReflinks.ParseArabic(theMatch.Groups[3].Value.ToCharArray());
-			targetLink2 = "Nov.Iust." + theMatch.Groups[1].Value + " CAPUT " + toIN;
+			var toCaput = AmanuensisReflinks.ParseArabic(theMatch.Groups[3].Value.ToCharArray());
+			targetLink2 = "Nov.Iust." + theMatch.Groups[1].Value + " CAPUT " + toCaput;
 			labelLink2 = "Nov.Iust." + theMatch.Groups[1].Value + "." + theMatch.Groups[3].Value;
 			return true;
 		}
@@ -629,13 +629,13 @@ public static partial class AmanuensisReflinks
 			@"^(Gai|Coll|Paul)\.? ([IVXLCM]+)(,|\.)? ([0-9]+) § ([0-9]+) ?[-|–|—] ?([0-9]+).?$"); //Paul. IV,56 § 7 - 8
 		if (theMatch.Success)
 		{
-			var tlJ = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
-			targetLink1 = $"{theMatch.Groups[1].Value}. {tlJ}, {theMatch.Groups[4].Value}, {theMatch.Groups[5].Value}";
-			labelLink1 = $"{theMatch.Groups[1].Value}.{tlJ}.{theMatch.Groups[4].Value}.{theMatch.Groups[5].Value}";
+			var book = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
+			targetLink1 = $"{theMatch.Groups[1].Value}. {book}, {theMatch.Groups[4].Value}, {theMatch.Groups[5].Value}";
+			labelLink1 = $"{theMatch.Groups[1].Value}.{book}.{theMatch.Groups[4].Value}.{theMatch.Groups[5].Value}";
 			targetLink2 =
-				$"{theMatch.Groups[1].Value}. {tlJ}, {theMatch.Groups[4].Value}, {theMatch.Groups[6].Value}";
+				$"{theMatch.Groups[1].Value}. {book}, {theMatch.Groups[4].Value}, {theMatch.Groups[6].Value}";
 			labelLink2 =
-				$"{theMatch.Groups[1].Value}.{tlJ}.{theMatch.Groups[4].Value}.{theMatch.Groups[6].Value}";
+				$"{theMatch.Groups[1].Value}.{book}.{theMatch.Groups[4].Value}.{theMatch.Groups[6].Value}";
 			intervalChar = '—';
 			return true;
 		}
@@ -671,14 +671,14 @@ public static partial class AmanuensisReflinks
 			@"^(Ulp)\.? ([0-9IVXLCM]+)\. ([0-9IVXLCM]+), ([0-9]+)\.?$"); //Ulp. 1. 2, 3.
 		if (theMatch.Success)
 		{
-			var tlL = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
-			var toL = AmanuensisReflinks.ParseRoman(theMatch.Groups[3].Value.ToCharArray());
-			targetLink1 = $"Epit. {theMatch.Groups[1].Value}. {tlL}, 0";
-			labelLink1 = $"Epit.{theMatch.Groups[1].Value}.{tlL}.0";
+			var fromBook = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
+			var toBook = AmanuensisReflinks.ParseRoman(theMatch.Groups[3].Value.ToCharArray());
+			targetLink1 = $"Epit. {theMatch.Groups[1].Value}. {fromBook}, 0";
+			labelLink1 = $"Epit.{theMatch.Groups[1].Value}.{fromBook}.0";
 			targetLink2 =
-				$"Epit. {theMatch.Groups[1].Value}. {toL}, {theMatch.Groups[4].Value}";
+				$"Epit. {theMatch.Groups[1].Value}. {toBook}, {theMatch.Groups[4].Value}";
 			labelLink2 =
-				$"Epit.{theMatch.Groups[1].Value}.{toL}.{theMatch.Groups[4].Value}";
+				$"Epit.{theMatch.Groups[1].Value}.{toBook}.{theMatch.Groups[4].Value}";
 			return true;
 		}
 
@@ -687,11 +687,11 @@ public static partial class AmanuensisReflinks
 			@"^(Ulp)\.? ([0-9IVXLCM]+)(\.|,) § ([0-9]+)\. ([0-9]+)\.?$"); //Ulp. 1, § 2. 3.
 		if (theMatch.Success)
 		{
-			var tlM = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
-			targetLink1 = $"Epit. {theMatch.Groups[1].Value}. {tlM}, {theMatch.Groups[4].Value}";
-			labelLink1 = $"Epit.{theMatch.Groups[1].Value}.{tlM}.{theMatch.Groups[4].Value}";
-			targetLink2 = $"Epit. {theMatch.Groups[1].Value}. {tlM}, {theMatch.Groups[5].Value}";
-			labelLink2 = $"Epit.{theMatch.Groups[1].Value}.{tlM}.{theMatch.Groups[5].Value}";
+			var book = AmanuensisReflinks.ParseRoman(theMatch.Groups[2].Value.ToCharArray());
+			targetLink1 = $"Epit. {theMatch.Groups[1].Value}. {book}, {theMatch.Groups[4].Value}";
+			labelLink1 = $"Epit.{theMatch.Groups[1].Value}.{book}.{theMatch.Groups[4].Value}";
+			targetLink2 = $"Epit. {theMatch.Groups[1].Value}. {book}, {theMatch.Groups[5].Value}";
+			labelLink2 = $"Epit.{theMatch.Groups[1].Value}.{book}.{theMatch.Groups[5].Value}";
 			return true;
 		}
 
