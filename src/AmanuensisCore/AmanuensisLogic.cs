@@ -40,7 +40,7 @@ namespace AmanuensisCore
         public static readonly string Peter = "Paul Keller";
         public static readonly string Ester = "Lena";
         public static readonly string Evdetix = "Marc";
-        // No real addresses are known: placeholders under the reserved example domain.
+        // Placeholder addresses under the reserved example domain.
         public static readonly string WebWellavo = "https://www.example.org/anton-berger";
         public static readonly string WebPeter = "https://www.example.org/paul-keller";
         public static readonly string WebEster = "https://www.example.org/lena";

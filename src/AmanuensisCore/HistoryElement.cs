@@ -71,9 +71,9 @@ namespace AmanuensisCore
         /// <summary>
         /// HistorySearchDigestScroller is not reset here and keeps its int default of 0.
         /// </summary>
-        public HistoryElement(string searchString, bool language = false)
+        public HistoryElement(string searchString, bool convertToGreek = false)
         {
-            ConvertToGreekLanguage = language;
+            ConvertToGreekLanguage = convertToGreek;
             SearchString = searchString;
             HistorySearchWindowMiddleLine = 0;
             HistorySearchDigestWindowMiddleLine = 0;

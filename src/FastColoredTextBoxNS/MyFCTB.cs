@@ -196,10 +196,10 @@ namespace FastColoredTextBoxNS
             do
             {
                 int lineNumberInParagraph = titleLine;
-                int lineCount = 0;
+                int matchCount = 0;
                 do
                 {
-                    lineCount += SelectRegexpWordInLine(lemma, lineNumberInParagraph, highlightStyle);
+                    matchCount += SelectRegexpWordInLine(lemma, lineNumberInParagraph, highlightStyle);
                     // The last line in the paragraph that matches titlePattern becomes the line
                     // selected at the end. The selection runs as far as titlePattern.Length
                     // characters, capped to the line.
@@ -209,7 +209,7 @@ namespace FastColoredTextBoxNS
                     }
                     lineNumberInParagraph++;
                 } while (lineNumberInParagraph < Lines.Count && !string.IsNullOrEmpty(Lines[lineNumberInParagraph]));
-                if (lineCount > 0)
+                if (matchCount > 0)
                 {
                     break;
                 }
@@ -236,13 +236,13 @@ namespace FastColoredTextBoxNS
             do
             {
                 int lineNumberInParagraph = titleLine;
-                int lineCount = 0;
+                int matchCount = 0;
                 int paragraphCount = 1;
                 paragraphtStartLine = titleLine;
                 bool linkToNext = false;
                 do
                 {
-                    lineCount += SelectRegexpWordInLine(lemma, lineNumberInParagraph, highlightStyle);
+                    matchCount += SelectRegexpWordInLine(lemma, lineNumberInParagraph, highlightStyle);
                     lineNumberInParagraph++;
                     // Only while fewer than pCount paragraphs have been entered does an empty line
                     // count as a link to the next paragraph. After that, the first empty line ends
@@ -255,7 +255,7 @@ namespace FastColoredTextBoxNS
                             paragraphCount++;
                             // While there are still no hits, the line to select moves past the
                             // empty line to the start of the next paragraph.
-                            if (lineCount == 0)
+                            if (matchCount == 0)
                             {
                                 paragraphtStartLine = lineNumberInParagraph + 1;
                             }
@@ -266,7 +266,7 @@ namespace FastColoredTextBoxNS
                         linkToNext = false;
                     }
                 } while ((lineNumberInParagraph < Lines.Count && !string.IsNullOrEmpty(Lines[lineNumberInParagraph])) || linkToNext);
-                if (lineCount > 0)
+                if (matchCount > 0)
                 {
                     break;
                 }
@@ -633,15 +633,9 @@ namespace FastColoredTextBoxNS
                 {
                     if (rangeListOnLine.Count > 0)
                     {
-                        var rangeLine = rangeListOnLine;
-                        if (rangeLine.Count > 0)
+                        if (!onlyLemma || (onlyLemma && rangeListOnLine[0].Item1 == 0))
                         {
-                            if (!onlyLemma || (onlyLemma && rangeLine[0].Item1 == 0))
-                            {
-                                var rangeLineText = Lines[searchLine];
-                                rangeLineText = rangeLineText[rangeLine[0].Item1..rangeLine[0].Item2];
-                                return rangeLineText;
-                            }
+                            return Lines[searchLine][rangeListOnLine[0].Item1..rangeListOnLine[0].Item2];
                         }
                     }
                 }
@@ -669,9 +663,7 @@ namespace FastColoredTextBoxNS
                     Selection.EndUpdate();
                     EndUpdate();
                     index = rangeLine.Item1;
-                    var rangeLineText = Lines[place.iLine];
-                    rangeLineText = rangeLineText[rangeLine.Item1..rangeLine.Item2];
-                    return rangeLineText;
+                    return Lines[place.iLine][rangeLine.Item1..rangeLine.Item2];
                 }
             }
             BeginUpdate();

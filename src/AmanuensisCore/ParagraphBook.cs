@@ -53,29 +53,29 @@ namespace AmanuensisCore {
                     // going back over Body.Length - Header.Length characters, so only text after
                     // the header length is searched. If Body is no longer than Header, the count
                     // is zero and nothing is found.
-                    int lastLineInHeader = Body.LastIndexOf("<", Body.Length - 1, Body.Length - Header.Length);
-                    if (lastLineInHeader > -1) {
+                    int lastAngleBracketIndex = Body.LastIndexOf("<", Body.Length - 1, Body.Length - Header.Length);
+                    if (lastAngleBracketIndex > -1) {
                         // When a space comes before the "<", the space and the "<" are both
                         // replaced by a line break followed by "<", so no space is left at the end
                         // of the line.
-                        if (Body.Substring(lastLineInHeader - 1, 1) == " ") {
-                            Body = Body.Remove(lastLineInHeader - 1, 2).Insert(lastLineInHeader - 1, Environment.NewLine + "<");
+                        if (Body.Substring(lastAngleBracketIndex - 1, 1) == " ") {
+                            Body = Body.Remove(lastAngleBracketIndex - 1, 2).Insert(lastAngleBracketIndex - 1, Environment.NewLine + "<");
                             if (IsGreek) {
                                 // The same span is replaced in the betacode text, which assumes
                                 // BodySimpleBetacode keeps the same character positions as Body. A
                                 // space is put in place of "<" here.
-                                BodySimpleBetacode = BodySimpleBetacode.Remove(lastLineInHeader - 1, 2).Insert(lastLineInHeader - 1, Environment.NewLine + " ");
+                                BodySimpleBetacode = BodySimpleBetacode.Remove(lastAngleBracketIndex - 1, 2).Insert(lastAngleBracketIndex - 1, Environment.NewLine + " ");
                             }
                         }
                         else {
-                            Body = Body.Remove(lastLineInHeader, 1).Insert(lastLineInHeader, Environment.NewLine + "<");
+                            Body = Body.Remove(lastAngleBracketIndex, 1).Insert(lastAngleBracketIndex, Environment.NewLine + "<");
                             if (IsGreek) {
-                                BodySimpleBetacode = BodySimpleBetacode.Remove(lastLineInHeader, 1).Insert(lastLineInHeader, Environment.NewLine + " ");
+                                BodySimpleBetacode = BodySimpleBetacode.Remove(lastAngleBracketIndex, 1).Insert(lastAngleBracketIndex, Environment.NewLine + " ");
                             }
                         }
                         // A line is counted only when the break lands past the header and its
                         // separator. A break inside the header text itself does not add a line.
-                        if (lastLineInHeader > (Header.Length + 1)) {
+                        if (lastAngleBracketIndex > (Header.Length + 1)) {
                             LineCount++;
                         }
                         return;
@@ -344,7 +344,7 @@ namespace AmanuensisCore {
         public bool TranslatePlace(FastColoredTextBoxNS.Place place, out FastColoredTextBoxNS.Place tPlace) {
             // Each search hit takes three lines of output, and the first line is skipped, so lines
             // 1 to 3 map to hit 0 and lines 4 to 6 map to hit 1.
-            int searchIndicesIndex = (int)((place.iLine - 1) / 3);
+            int searchIndicesIndex = (place.iLine - 1) / 3;
             if (place.iLine > 0 && searchIndicesIndex < searchIndices.Count) {
                 int newPos = searchIndices[searchIndicesIndex];
                 tPlace = new FastColoredTextBoxNS.Place(place.iChar, newPos);
